@@ -2742,34 +2742,34 @@ namespace HObO
             {
                 switch (onet.FieldType)
                 {
-                    case FieldType.CHAR:
-                        // Plain character columns get a fixed length of five; longer text must be
-                        // typed NCHAR to keep its width.
+                    case FieldType.Unknown:
+                        // A column with no value in any row gets a text field of length five;
+                        // text columns (String) keep their widest value.
                         oField = new FieldClass();
                         oField.Name = onet.FieldName;
                         oField.Type = esriFieldType.esriFieldTypeString;
                         oField.Length = 5;
 						oFields.AddField(oField);
                         break;
-                    case FieldType.DATE:
+                    case FieldType.Date:
                         oField = new FieldClass();
                         oField.Name = onet.FieldName;
                         oField.Type = esriFieldType.esriFieldTypeDate;
                         oFields.AddField(oField);
                         break;
-                    case FieldType.DOUBLE:
+                    case FieldType.Double:
                         oField = new FieldClass();
                         oField.Name = onet.FieldName;
                         oField.Type = esriFieldType.esriFieldTypeDouble;
                         oFields.AddField(oField);
                         break;
-                    case FieldType.INTEGER:
+                    case FieldType.Int:
                         oField = new FieldClass();
                         oField.Name = onet.FieldName;
                         oField.Type = esriFieldType.esriFieldTypeInteger;
                         oFields.AddField(oField);
                         break;
-					case FieldType.NCHAR:
+					case FieldType.String:
 						oField = new FieldClass();
                         oField.Name = onet.FieldName;
                         oField.Type = esriFieldType.esriFieldTypeString;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace HObO.Tests
@@ -37,6 +38,32 @@ namespace HObO.Tests
         public void Dispose()
         {
             timer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Reaches a form's designer controls and handlers, to drive it as a user would.
+    /// </summary>
+    static class FormParts
+    {
+        public static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        public static void Set(object form, string name, object value)
+        {
+            form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(form, value);
+        }
+
+        public static object Call(object form, string name, params object[] args)
+        {
+            return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
+        }
+
+        public static void Click(object form, string handler)
+        {
+            Call(form, handler, form, EventArgs.Empty);
         }
     }
 }
