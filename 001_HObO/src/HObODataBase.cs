@@ -240,7 +240,7 @@ namespace HObO
                 SortedList list = new SortedList();
                 while (row != null)
                 {
-                    SiteObject obj2 = new SiteObject(row.get_Value(fieldindex).ToString(), row.get_Value(num2).ToString(), usecommonname);
+                    SiteObject obj2 = new SiteObject(row.get_Value(fieldindex).ToString(), row.get_Value(num2).ToString(), !usecommonname);
                     row = cursor.NextRow();
                     try
                     {

@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
+
+// The boxes of all threads are seen alike, so one test runs at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace HObO.Tests
 {

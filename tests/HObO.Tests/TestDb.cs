@@ -62,6 +62,13 @@ namespace HObO.Tests
             well.set_Value(wells.FindField("DataSource"), "NWISW");
             well.set_Value(wells.FindField("WellFlag"), flag);
             well.Store();
+            // The raw NWIS record that the well's source names.
+            IFeatureClass source = Workspace(db).OpenFeatureClass("HObONWISWSites");
+            IFeature site = source.CreateFeature();
+            site.Shape = point;
+            site.set_Value(source.FindField("SiteID"), wellid);
+            site.set_Value(source.FindField("StationID"), name);
+            site.Store();
         }
 
         public static void AddReading(string db, string uid, string wellid, DateTime date, double depth, string flag)
@@ -76,6 +83,12 @@ namespace HObO.Tests
             row.set_Value(wl.FindField("DataSource"), "NWISW");
             row.set_Value(wl.FindField("PrimaryFlag"), flag);
             row.set_Value(wl.FindField("OBSWeight"), 1.0);
+            row.Store();
+            ITable source = Workspace(db).OpenTable("HObONWISWWLs");
+            row = source.CreateRow();
+            row.set_Value(source.FindField("UID"), uid);
+            row.set_Value(source.FindField("WellID"), wellid);
+            row.set_Value(source.FindField("WLDepth"), depth);
             row.Store();
         }
     }
