@@ -688,6 +688,7 @@ namespace HObO
 			int rowcount;
 			string siteval;
 			string dateval;
+			string commfield;
 			IFeatureCursor newportfc;
 			IFeature in1;
 			string sflag;
@@ -711,6 +712,7 @@ namespace HObO
 				importrow = acur.NextRow();
 				wid = importrow.get_Value(importrow.Fields.FindField("WLWellIDField")).ToString();
 				dtime = importrow.get_Value(importrow.Fields.FindField("WLDateTimeField")).ToString();
+				commfield = importrow.get_Value(importrow.Fields.FindField("WLCommentField")).ToString();
 				sep = importrow.get_Value(importrow.Fields.FindField("WLFieldSeperator")).ToString();
 				codedbf = importrow.get_Value(importrow.Fields.FindField("WLIsDBF")).ToString();
 				impType = (HObOImportType)(importrow.get_Value(importrow.Fields.FindField("ImportType")));
@@ -749,7 +751,7 @@ namespace HObO
                 //opent the rest of the tables
                 portfc = thefws.OpenFeatureClass("HObOWells");
                 siteinfotable = thefws.OpenTable("HObOWL");
-                commetable = thefws.OpenTable("HObOWellComments");
+                commetable = thefws.OpenTable("HObOWLComments");
 				tmpstr = "";
 				switch(impType)
 				{
@@ -778,8 +780,8 @@ namespace HObO
 				hlog.WriteLog(tmpstr);
 
                 // Change mode clears data before loading. All removes every HObOWL row (each one
-                // logged), this source's WL table and all comments. The flagged options clear
-                // comments and readings of the chosen wells but keep the wells.
+                // logged), this source's WL table and all reading comments. The flagged options
+                // clear the chosen wells' readings from both tables but keep the wells.
                 if (impType == HObOImportType.Change)
                 {
                     switch (updatetype)
@@ -797,12 +799,14 @@ namespace HObO
                             thefilter.WhereClause = "WellFlag = '" + quotesql(updateflag) + "'";   
                             newportfc = portfc.Search(thefilter,false);
                             deleteRecords(newportfc,commetable,portfc,wid,false,newtable, hlog);
+                            deleteRecords(portfc.Search(thefilter, false), commetable, portfc, "WellID", false, siteinfotable, hlog);
                             break;
                         case HObOUpdateType.AllButFlagged:
                             thefilter = new QueryFilterClass();
                             thefilter.WhereClause = "WellFlag != '" + quotesql(updateflag) + "'";  
                             newportfc = portfc.Search( thefilter, false);
                             deleteRecords(newportfc, commetable, portfc, wid, false, newtable, hlog);
+                            deleteRecords(portfc.Search(thefilter, false), commetable, portfc, "WellID", false, siteinfotable, hlog);
                             break;
                     }
                     thefilter = null;
@@ -869,6 +873,11 @@ namespace HObO
 												{
 													hlog.AddWL(tmpflds.get_Value(tmpflds.Fields.FindField("UID")).ToString());
 													tmpflds.Store();
+													// The reading's comment is kept under its UID, as a site's is under its well ID.
+													if (commfield.Trim().Length > 0)
+													{
+														thedatabase.UpdateComments(commetable, wluidval, newrow.get_Value(newrow.Fields.FindField(commfield)).ToString());
+													}
 												}
                                             }
                                             tmpfeat = null;
@@ -1413,7 +1422,7 @@ namespace HObO
 		/// <summary>
 		/// Unlike the overload above, deletefeat only controls whether well and site features are
 		/// removed. The comment rows and water-level rows of each well are always deleted. ImportWL
-		/// passes false, so wells stay and only their comments and readings are cleared.
+		/// passes false, so wells stay and only their readings are cleared.
 		/// </summary>
 		private bool deleteRecords(IFeatureCursor hobocur, ITable hobocommtable, IFeatureClass sitefc,
 			string wellidfield, bool deletefeat, ITable wltable, HObOLog hlog)
@@ -1433,7 +1442,7 @@ namespace HObO
 				{
 					idval = inf.get_Value(inf.Fields.FindField("WellID")).ToString();
 					thefilter = new QueryFilterClass();
-					thefilter.WhereClause = wellidfield + " = '" + quotesql(idval) + "'";
+					thefilter.WhereClause = "WellID = '" + quotesql(idval) + "'";
 					sitecur = sitefc.Search(thefilter, false);
 					sitefeat = sitecur.NextFeature();
 					if (sitefeat != null)
@@ -1447,10 +1456,10 @@ namespace HObO
 					thefilter.WhereClause = "ID = '" + quotesql(idval) + "'";
 					newcur = hobocommtable.Search(thefilter, false);
 					deleterows(newcur);
-					// Water-level rows are matched on their WellID column, not on the configured
-					// import field name.
+					// Water-level rows are matched on wellidfield: the file's well-ID column in the
+					// source's WL table, WellID in HObOWL.
 					thefilter = new QueryFilterClass();
-					thefilter.WhereClause = "WellID = '" + quotesql(idval) + "'";
+					thefilter.WhereClause = wellidfield + " = '" + quotesql(idval) + "'";
 					newcur = wltable.Search(thefilter, false);
 					deleterows(newcur);
 					if (deletefeat)
@@ -1869,6 +1878,13 @@ namespace HObO
 						}
 					}
                 }
+				// As for a site's comment in updatesites, the reading's comment is passed on
+				// whenever a comment field is configured.
+				fieldnm = datarow.get_Value(datarow.Fields.FindField("WLCommentField")).ToString();
+				if (fieldnm.Trim().Length > 0)
+				{
+					new HObODataBase().UpdateWLComment(currentdb, hoboid, newrow.get_Value(newrow.Fields.FindField(fieldnm)).ToString());
+				}
 				return(true);
 			}
 			catch(Exception ex)

@@ -586,8 +586,8 @@ namespace HObO
 			{
 				var mydat = new HObOGetExternalData();
 				ArrayList fields;
-				if (txtWLSeparator.Text.Length > 0)
-					fields = mydat.GetImportFields(txtWLInFile.Text, txtWLSeparator.Text);
+				if (txtWLSeparator.Text.Length > 0 || chkWLUseTab.Checked)
+					fields = mydat.GetImportFields(txtWLInFile.Text, chkWLUseTab.Checked ? "\t" : txtWLSeparator.Text);
 				else
 					fields = mydat.GetImportFields(txtWLInFile.Text);
 				if (fields != null)
@@ -817,6 +817,16 @@ namespace HObO
                 // Checking either tab box unchecks the other.
                 txtWLSeparator.Text = "";
 				chkFlagsUseTab.Checked = false;
+				// The empty separator makes txtWLSeparator_TextChanged return early, so the columns
+				// are reloaded here, as for the site file.
+				Cursor = Cursors.WaitCursor;
+				Application.DoEvents();
+				if (txtWLSeparator.Enabled)
+				{
+					if (PopulateWLFields()) pnlWLFile.Enabled = true;
+					else txtWLInFile.Text = "";
+				}
+				Cursor = Cursors.Default;
 			} 
 		}
 
