@@ -22,7 +22,7 @@ namespace HObO
 		/// </summary>
 		public HObOGetNWISData()
 		{
-			System.IO.Stream tracerlog = System.IO.File.Create(Path.GetTempPath() + "GETNWISDataTrace.txt");
+			System.IO.Stream tracerlog = new System.IO.FileStream(Path.GetTempPath() + "GETNWISDataTrace.txt", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
 			TextWriterTraceListener txt = new System.Diagnostics.TextWriterTraceListener(tracerlog);
 			System.Diagnostics.Trace.Listeners.Add(txt);
 			Trace.AutoFlush = true;
@@ -83,6 +83,7 @@ namespace HObO
 					// Loading again replaces the previous tile's document, so the one XmlDocument
 					// is reused for every tile.
 					xmlDoc.Load(xmlstream);
+					xmlstream.Close();
 				
 					XmlElement root = xmlDoc.DocumentElement;
 					XmlNode node0 = root.ChildNodes.Item(0);
@@ -142,7 +143,7 @@ namespace HObO
 					row.set_Value(wldatefield, wlr.WLDate);
 					row.set_Value(bsefield, wlr.WSE);
 					row.set_Value(dtbwfield, wlr.DBS);
-					row.set_Value(wlstssfield, wlr.WLStat.ToString());
+					row.set_Value(wlstssfield, wlr.WLStat == '\0' ? "" : wlr.WLStat.ToString());
 					row.set_Value(srccfield, "NWISW");
 					row.set_Value(srcdtfield, sourcetime);
 					row.Store();
@@ -407,7 +408,7 @@ namespace HObO
 			ArrayList al = new ArrayList();
 			// A single query is used only when the area is under half a degree tall and at most
 			// one degree wide. Anything larger is split into columns and rows.
-			if (((north-south) < 0.5) && ((east-west) <= 1.0))
+			if (((north-south) < 0.5) && ((west-east) <= 1.0))
 				al.Add(getSiteWebSite(north, south, east, west));
 			else
 			{
