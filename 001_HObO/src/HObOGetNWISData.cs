@@ -22,7 +22,7 @@ namespace HObO
 		/// </summary>
 		public HObOGetNWISData()
 		{
-			System.IO.Stream tracerlog = new System.IO.FileStream(Path.GetTempPath() + "GETNWISDataTrace.txt", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+			System.IO.Stream tracerlog = System.IO.File.Create(Path.GetTempPath() + "GETNWISDataTrace.txt");
 			TextWriterTraceListener txt = new System.Diagnostics.TextWriterTraceListener(tracerlog);
 			System.Diagnostics.Trace.Listeners.Add(txt);
 			Trace.AutoFlush = true;

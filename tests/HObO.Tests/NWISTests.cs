@@ -16,6 +16,8 @@ namespace HObO.Tests
     public class NWISTests
     {
         static readonly string Here = Path.GetDirectoryName(NWISWebServer.DefaultDataFile);
+        // One for the whole run, as the main window keeps one: each holds its trace file open.
+        static readonly HObOGetNWISData Nwis = new HObOGetNWISData();
 
         static string NewDb(string shp)
         {
@@ -31,13 +33,12 @@ namespace HObO.Tests
             HObODataBase hdb = new HObODataBase();
             IFeatureClass sites = hdb.MkTempNWISSiteFC(db);
             ITable wls = hdb.MkTempNWISWLTable(db);
-            HObOGetNWISData nwis = new HObOGetNWISData();
             using (Dialogs d = new Dialogs())
             using (frmInfo info = new frmInfo())
             {
-                Assert.True(nwis.GetSites(hdb.GetStudyArea(db), sites, info));
+                Assert.True(Nwis.GetSites(hdb.GetStudyArea(db), sites, info));
                 if (levels)
-                    Assert.True(nwis.GetWL(sites, wls, info) && hdb.UpdateNWISSites(db, sites, info) && hdb.UpdateNWISWLs(db, wls, info));
+                    Assert.True(Nwis.GetWL(sites, wls, info) && hdb.UpdateNWISSites(db, sites, info) && hdb.UpdateNWISWLs(db, wls, info));
                 Assert.Empty(d.Closed);
             }
             return sites;
@@ -133,7 +134,7 @@ namespace HObO.Tests
             using (Dialogs d = new Dialogs())
             using (frmInfo info = new frmInfo())
             {
-                Assert.True(new HObOGetNWISData().ImportNWISWebXML(Path.Combine(Here, "sample-nwis.xml"), hdb.GetStudyArea(db), sites, wls, info));
+                Assert.True(Nwis.ImportNWISWebXML(Path.Combine(Here, "sample-nwis.xml"), hdb.GetStudyArea(db), sites, wls, info));
                 Assert.True(hdb.UpdateNWISSites(db, sites, info) && hdb.UpdateNWISWLs(db, wls, info));
                 Assert.Empty(d.Closed);
             }
