@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using ESRI.ArcGIS.Geodatabase;
 using ImportField;
 using NetTopologySuite.IO.Esri.Dbf;
 using NetTopologySuite.IO.Esri.Dbf.Fields;
@@ -83,16 +82,6 @@ namespace HObO.Tests
             return TestLog.Since(start);
         }
 
-        static List<string> Values(string db, string table, string field, string where)
-        {
-            ITable t = TestDb.Workspace(db).OpenTable(table);
-            List<string> list = new List<string>();
-            ICursor cur = t.Search(new QueryFilterClass { WhereClause = where }, false);
-            for (IRow row = cur.NextRow(); row != null; row = cur.NextRow())
-                list.Add(row.get_Value(t.FindField(field)).ToString());
-            return list;
-        }
-
         static string[] Concat(params string[][] parts)
         {
             List<string> all = new List<string>();
@@ -123,10 +112,10 @@ namespace HObO.Tests
 
         static void SitesAndReadingsArrived(string db, string log)
         {
-            Assert.Equal(new List<string> { "A1", "B2" }, Values(db, "HObOWells", "WellID", ""));
-            Assert.Equal(new List<string> { "NEW", "UNU" }, Values(db, "HObOWells", "WellFlag", ""));
-            Assert.Equal(new List<string> { "first well" }, Values(db, "HObOWellComments", "Comment", "ID = 'A1'"));
-            Assert.Equal(new List<string> { "NEW", "NEW", "NEW" }, Values(db, "HObOWL", "PrimaryFlag", ""));
+            Assert.Equal(new List<string> { "A1", "B2" }, TestDb.Values(db, "HObOWells", "WellID", ""));
+            Assert.Equal(new List<string> { "NEW", "UNU" }, TestDb.Values(db, "HObOWells", "WellFlag", ""));
+            Assert.Equal(new List<string> { "first well" }, TestDb.Values(db, "HObOWellComments", "Comment", "ID = 'A1'"));
+            Assert.Equal(new List<string> { "NEW", "NEW", "NEW" }, TestDb.Values(db, "HObOWL", "PrimaryFlag", ""));
             Assert.Contains("Well site A1 added.", log);
             Assert.Contains("Well site B2 added.", log);
             Assert.DoesNotContain("C3", log);
@@ -147,8 +136,8 @@ namespace HObO.Tests
             string log = Import(db, "Dbase", "rdoImpNewOnly", null, site, wl, Concat(SiteMap, WLMap));
 
             SitesAndReadingsArrived(db, log);
-            Assert.Equal(new List<string> { "A1_20010301_0000", "B2_20010401_0000", "A1_20020301_0000" }, Values(db, "HObOWL", "UID", ""));
-            Assert.Equal(new List<string> { "pump on" }, Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_0000'"));
+            Assert.Equal(new List<string> { "A1_20010301_0000", "B2_20010401_0000", "A1_20020301_0000" }, TestDb.Values(db, "HObOWL", "UID", ""));
+            Assert.Equal(new List<string> { "pump on" }, TestDb.Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_0000'"));
             Assert.Contains("WL record A1_20020301_0000 added.", log);
         }
 
@@ -162,8 +151,8 @@ namespace HObO.Tests
                 "A1\t2002-03-01 10:30\t11.5\t5089.0\t", "B2\t2001-04-01 08:00\t20.5\t5180.0\t", "C3\t2001-03-01 10:30\t12.5\t5288.0\toutside");
             string log = Import(db, "Text", "rdoImpNewOnly", null, site, wl, Concat(SiteMap, WLMap));
             SitesAndReadingsArrived(db, log);
-            Assert.Equal(new List<string> { "A1_20010301_1030", "A1_20020301_1030", "B2_20010401_0800" }, Values(db, "HObOWL", "UID", ""));
-            Assert.Equal(new List<string> { "pump on" }, Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_1030'"));
+            Assert.Equal(new List<string> { "A1_20010301_1030", "A1_20020301_1030", "B2_20010401_0800" }, TestDb.Values(db, "HObOWL", "UID", ""));
+            Assert.Equal(new List<string> { "pump on" }, TestDb.Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_1030'"));
             Assert.Contains("WL record B2_20010401_0800 added.", log);
 
             // Update the wells flagged NEW: only A1, and only the checked fields.
@@ -171,10 +160,10 @@ namespace HObO.Tests
             wl = Write(db, "levels.txt", WLHead, "A1\t2001-03-01 10:30\t10.75\t5090.0\tpump off", "B2\t2001-04-01 08:00\t21.5\t5180.0\tx");
             log = Import(db, "Update", "rdoImpUpdate", "NEW", site, wl, "ctlSiteWellID", "Site", "ctlSiteComNm", "Name",
                 "ctlWLWellID", "Well", "ctlWLDateTime", "Measured", "ctlWLDep", "Depth", "ctlWLComm", "Remark");
-            Assert.Equal(new List<string> { "Alpha2", "Beta" }, Values(db, "HObOWells", "CommonName", ""));
-            Assert.Equal(new List<string> { "5100.5", "5200.5" }, Values(db, "HObOWells", "LSAltitude", ""));
-            Assert.Equal(new List<string> { "10.75", "11.5", "20.5" }, Values(db, "HObOWL", "WaterLevelDep", ""));
-            Assert.Equal(new List<string> { "pump off" }, Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_1030'"));
+            Assert.Equal(new List<string> { "Alpha2", "Beta" }, TestDb.Values(db, "HObOWells", "CommonName", ""));
+            Assert.Equal(new List<string> { "5100.5", "5200.5" }, TestDb.Values(db, "HObOWells", "LSAltitude", ""));
+            Assert.Equal(new List<string> { "10.75", "11.5", "20.5" }, TestDb.Values(db, "HObOWL", "WaterLevelDep", ""));
+            Assert.Equal(new List<string> { "pump off" }, TestDb.Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_1030'"));
             Assert.Contains("Site A1 updated field CommonName from Alpha to Alpha2.", log);
             Assert.Contains("WL A1_20010301_1030 updated field WaterLevelDep from 10.5 to 10.75.", log);
 
@@ -186,12 +175,12 @@ namespace HObO.Tests
                 wl = Write(db, "levels.txt", WLHead, "A1\t2001-03-01 10:30\t9.5\t5090.0\t", "A1\t2003-03-01 10:30\t" + depth + "\t5090.0\t",
                     "B2\t2001-04-01 08:00\t22.5\t5180.0\t");
                 log = Import(db, "Replace", "rdoImpReplace", "NEW", site, wl, depth == "7.5" ? new string[0] : Concat(SiteMap, WLMap));
-                Assert.Equal(new List<string> { "B2", "A1" }, Values(db, "HObOWells", "WellID", ""));
-                Assert.Equal(new List<string> { "Beta", "Alpha3" }, Values(db, "HObOWells", "CommonName", ""));
-                Assert.Equal(new List<string> { "new note" }, Values(db, "HObOWellComments", "Comment", "ID = 'A1'"));
-                Assert.Equal(new List<string> { "B2_20010401_0800", "A1_20010301_1030", "A1_20030301_1030" }, Values(db, "HObOWL", "UID", ""));
-                Assert.Equal(new List<string> { "20.5", "9.5", depth }, Values(db, "HObOWL", "WaterLevelDep", ""));
-                Assert.Empty(Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_1030'"));
+                Assert.Equal(new List<string> { "B2", "A1" }, TestDb.Values(db, "HObOWells", "WellID", ""));
+                Assert.Equal(new List<string> { "Beta", "Alpha3" }, TestDb.Values(db, "HObOWells", "CommonName", ""));
+                Assert.Equal(new List<string> { "new note" }, TestDb.Values(db, "HObOWellComments", "Comment", "ID = 'A1'"));
+                Assert.Equal(new List<string> { "B2_20010401_0800", "A1_20010301_1030", "A1_20030301_1030" }, TestDb.Values(db, "HObOWL", "UID", ""));
+                Assert.Equal(new List<string> { "20.5", "9.5", depth }, TestDb.Values(db, "HObOWL", "WaterLevelDep", ""));
+                Assert.Empty(TestDb.Values(db, "HObOWLComments", "Comment", "ID = 'A1_20010301_1030'"));
                 Assert.Contains("Well site A1 deleted.", log);
             }
         }

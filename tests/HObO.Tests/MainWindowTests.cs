@@ -54,13 +54,6 @@ namespace HObO.Tests
             }
         }
 
-        static string Field(string db, string table, string where, string field)
-        {
-            ITable t = TestDb.Workspace(db).OpenTable(table);
-            IRow row = t.Search(new QueryFilter { WhereClause = where }, false).NextRow();
-            return row.get_Value(t.FindField(field)).ToString();
-        }
-
         [Fact]
         public void OpeningPutsTheLayersOnTheHostMapAndKeepsTheDocumentPath()
         {
@@ -107,9 +100,9 @@ namespace HObO.Tests
             Part<ComboBox>("cboStatus").SelectedIndex = 1;
             Part<RichTextBox>("rtbComments").Text = "Dry in summer";
             FormParts.Click(form, "btnSaveWell_Click");
-            Assert.Equal("5100.5", Field(db, "HObOWells", "WellID = 'W1'", "LSAltitude"));
-            Assert.Equal("UNU", Field(db, "HObOWells", "WellID = 'W1'", "WellFlag"));
-            Assert.Equal("Dry in summer", Field(db, "HObOWellComments", "ID = 'W1'", "Comment"));
+            Assert.Equal("5100.5", TestDb.Values(db, "HObOWells", "LSAltitude", "WellID = 'W1'")[0]);
+            Assert.Equal("UNU", TestDb.Values(db, "HObOWells", "WellFlag", "WellID = 'W1'")[0]);
+            Assert.Equal("Dry in summer", TestDb.Values(db, "HObOWellComments", "Comment", "ID = 'W1'")[0]);
         }
 
         [Fact]
@@ -151,8 +144,8 @@ namespace HObO.Tests
             Part<CheckedListBox>("clbSecond").SetItemChecked(0, true);
             Part<RichTextBox>("rtbWLComment").Text = "Pump running";
             FormParts.Click(form, "btnSaveReading_Click");
-            Assert.Equal("NST", Field(db, "HObOWL", "UID = 'U1'", "PrimaryFlag"));
-            Assert.Equal("DRY", Field(db, "HObOWL", "UID = 'U1'", "SecondaryFlag"));
+            Assert.Equal("NST", TestDb.Values(db, "HObOWL", "PrimaryFlag", "UID = 'U1'")[0]);
+            Assert.Equal("DRY", TestDb.Values(db, "HObOWL", "SecondaryFlag", "UID = 'U1'")[0]);
             FormParts.Call(form, "ShowReading", "U1");
             Assert.Equal("Pump running ", Part<RichTextBox>("rtbWLComment").Text);
             Assert.True(Part<CheckedListBox>("clbSecond").GetItemChecked(0));
@@ -160,7 +153,7 @@ namespace HObO.Tests
             grid.Cells[1, 7].Value = "New unflagged data with a water-level status code set.";
             object args = Activator.CreateInstance(typeof(iGAfterCommitEditEventArgs), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { 1, 7 }, null);
             FormParts.Call(form, "grid_AfterCommitEdit", grid, args);
-            Assert.Equal("NST", Field(db, "HObOWL", "UID = 'U2'", "PrimaryFlag"));
+            Assert.Equal("NST", TestDb.Values(db, "HObOWL", "PrimaryFlag", "UID = 'U2'")[0]);
             Assert.Equal(2, Part<TChart>("chart").Series.Count);
         }
 
@@ -181,10 +174,10 @@ namespace HObO.Tests
             FormParts.Get<ComboBox>(multi, "cboPrim").SelectedIndex = 1;
             FormParts.Click(multi, "cmdUpdate_Click");
             Assert.True(new HObODataBase().UpdateMultiFlags(db, multi));
-            Assert.Equal("UNU", Field(db, "HObOWells", "WellID = 'W1'", "WellFlag"));
-            Assert.Equal("NEW", Field(db, "HObOWells", "WellID = 'W2'", "WellFlag"));
-            Assert.Equal("NST", Field(db, "HObOWL", "UID = 'U1'", "PrimaryFlag"));
-            Assert.Equal("NEW", Field(db, "HObOWL", "UID = 'U4'", "PrimaryFlag"));
+            Assert.Equal("UNU", TestDb.Values(db, "HObOWells", "WellFlag", "WellID = 'W1'")[0]);
+            Assert.Equal("NEW", TestDb.Values(db, "HObOWells", "WellFlag", "WellID = 'W2'")[0]);
+            Assert.Equal("NST", TestDb.Values(db, "HObOWL", "PrimaryFlag", "UID = 'U1'")[0]);
+            Assert.Equal("NEW", TestDb.Values(db, "HObOWL", "PrimaryFlag", "UID = 'U4'")[0]);
         }
     }
 }

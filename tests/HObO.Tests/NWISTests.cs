@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using ESRI.ArcGIS.Geodatabase;
-using NetTopologySuite.Geometries;
 using NWISWeb;
 using Xunit;
 
@@ -18,14 +17,6 @@ namespace HObO.Tests
         static readonly string Here = Path.GetDirectoryName(NWISWebServer.DefaultDataFile);
         // One for the whole run, as the main window keeps one: each holds its trace file open.
         static readonly HObOGetNWISData Nwis = new HObOGetNWISData();
-
-        static string NewDb(string shp)
-        {
-            string db = Path.Combine(TestDb.Folder(), "nwis.mdb");
-            HObODataBase hdb = new HObODataBase();
-            Assert.True(hdb.CreateNewDB(db, shp) && hdb.POPULATE_LUT(db) && hdb.PopulateProjectionInfo(db));
-            return db;
-        }
 
         /// <summary>Runs the download as the main window's Get NWIS web data does.</summary>
         static IFeatureClass Download(string db, bool levels = true)
@@ -69,7 +60,7 @@ namespace HObO.Tests
         {
             string data = Path.Combine(TestDb.Folder(), "nwis-data.txt");
             File.Copy(NWISWebServer.DefaultDataFile, data);
-            string db = NewDb(Path.Combine(Here, "studyarea.shp"));
+            string db = TestDb.New(Path.Combine(Here, "studyarea.shp"));
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             using (Serve(data))
                 try
@@ -105,12 +96,7 @@ namespace HObO.Tests
         [Fact]
         public void WideShortStudyAreaIsAskedForInTiles()
         {
-            string folder = TestDb.Folder();
-            Coordinate[] ring = { new Coordinate(-108.3, 34.95), new Coordinate(-108.3, 35.25),
-                new Coordinate(-106.3, 35.25), new Coordinate(-106.3, 34.95), new Coordinate(-108.3, 34.95) };
-            NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] { new NetTopologySuite.Features.Feature(
-                new GeometryFactory().CreatePolygon(ring), new NetTopologySuite.Features.AttributesTable { { "NAME", "wide" } }) }, Path.Combine(folder, "wide.shp"));
-            string db = NewDb(Path.Combine(folder, "wide.shp"));
+            string db = TestDb.New(TestDb.StudyArea(TestDb.Folder(), -108.3));
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             using (NWISWebServer server = Serve(NWISWebServer.DefaultDataFile))
                 try
@@ -127,7 +113,7 @@ namespace HObO.Tests
         [Fact]
         public void SavedXmlImportKeepsAreaSitesAndTheirLevels()
         {
-            string db = NewDb(Path.Combine(Here, "studyarea.shp"));
+            string db = TestDb.New(Path.Combine(Here, "studyarea.shp"));
             HObODataBase hdb = new HObODataBase();
             IFeatureClass sites = hdb.MkTempNWISSiteFC(db);
             ITable wls = hdb.MkTempNWISWLTable(db);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Geodatabase;
@@ -21,22 +22,25 @@ namespace HObO.Tests
             return folder;
         }
 
-        public static string StudyArea(string folder)
+        public static string StudyArea(string folder, double west = -106.8)
         {
-            Coordinate[] ring = { new Coordinate(-106.8, 34.95), new Coordinate(-106.8, 35.25),
-                new Coordinate(-106.3, 35.25), new Coordinate(-106.3, 34.95), new Coordinate(-106.8, 34.95) };
+            Coordinate[] ring = { new Coordinate(west, 34.95), new Coordinate(west, 35.25),
+                new Coordinate(-106.3, 35.25), new Coordinate(-106.3, 34.95), new Coordinate(west, 34.95) };
             string shp = Path.Combine(folder, "area.shp");
             NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures(new[] {
                 new NetTopologySuite.Features.Feature(new GeometryFactory().CreatePolygon(ring), new NetTopologySuite.Features.AttributesTable { { "NAME", "area" } }) }, shp);
             return shp;
         }
 
-        public static string New()
+        /// <summary>
+        /// A new database from the study-area shapefile given, else from the test box.
+        /// </summary>
+        public static string New(string shp = null)
         {
             string folder = Folder();
             string db = Path.Combine(folder, "test.mdb");
             HObODataBase hdb = new HObODataBase();
-            Assert.True(hdb.CreateNewDB(db, StudyArea(folder)));
+            Assert.True(hdb.CreateNewDB(db, shp ?? StudyArea(folder)));
             Assert.True(hdb.POPULATE_LUT(db));
             Assert.True(hdb.PopulateProjectionInfo(db));
             return db;
@@ -45,6 +49,19 @@ namespace HObO.Tests
         public static IFeatureWorkspace Workspace(string db)
         {
             return (IFeatureWorkspace)new AccessWorkspaceFactory().OpenFromFile(db, 0);
+        }
+
+        /// <summary>
+        /// One field of the rows the where clause matches, in table order.
+        /// </summary>
+        public static List<string> Values(string db, string table, string field, string where)
+        {
+            ITable t = Workspace(db).OpenTable(table);
+            List<string> list = new List<string>();
+            ICursor cur = t.Search(new QueryFilterClass { WhereClause = where }, false);
+            for (IRow row = cur.NextRow(); row != null; row = cur.NextRow())
+                list.Add(row.get_Value(t.FindField(field)).ToString());
+            return list;
         }
 
         public static void AddWell(string db, string wellid, string name, double x, double y, string flag)
