@@ -380,29 +380,7 @@ namespace HObO
 
 		private void btnNWISWeb_Click(object sender, EventArgs e)
 		{
-			frmInfo info = new frmInfo();
-			info.Show(this);
-			try
-			{
-				HObODataBase db = new HObODataBase();
-				info.infotext("Getting NWIS sites in the study area");
-				IFeatureClass tmpfc = db.MkTempNWISSiteFC(currentdb);
-				if (Nwis.GetSites(db.GetStudyArea(currentdb), tmpfc, info))
-				{
-					ITable tmptable = db.MkTempNWISWLTable(currentdb);
-					if (Nwis.GetWL(tmpfc, tmptable, info))
-					{
-						db.UpdateNWISSites(currentdb, tmpfc, info);
-						db.UpdateNWISWLs(currentdb, tmptable, info);
-					}
-				}
-			}
-			catch (Exception ex)
-			{
-				new HObODebug().WriteError(ex.Message + "\n" + ex.StackTrace);
-			}
-			info.Close();
-			RefreshWells();
+			UpdateFromNWIS((tmpfc, tmptable, info) => Nwis.GetSites(new HObODataBase().GetStudyArea(currentdb), tmpfc, info) && Nwis.GetWL(tmpfc, tmptable, info));
 		}
 
 		private void btnNWISXml_Click(object sender, EventArgs e)
@@ -411,6 +389,15 @@ namespace HObO
 			open.Title = "Saved NWIS XML";
 			open.Filter = "XML file (*.xml)|*.xml|All files (*.*)|*.*";
 			if (open.ShowDialog(this) != DialogResult.OK) { return; }
+			UpdateFromNWIS((tmpfc, tmptable, info) => Nwis.ImportNWISWebXML(open.FileName, new HObODataBase().GetStudyArea(currentdb), tmpfc, tmptable, info));
+		}
+
+		/// <summary>
+		/// Fills temporary NWIS site and level tables with fetch, then updates the database's wells
+		/// and readings from them, showing the progress in a frmInfo.
+		/// </summary>
+		private void UpdateFromNWIS(Func<IFeatureClass, ITable, frmInfo, bool> fetch)
+		{
 			frmInfo info = new frmInfo();
 			info.Show(this);
 			try
@@ -421,7 +408,7 @@ namespace HObO
 				// name from repeating the feature class's.
 				System.Threading.Thread.Sleep(50);
 				ITable tmptable = db.MkTempNWISWLTable(currentdb);
-				if (Nwis.ImportNWISWebXML(open.FileName, db.GetStudyArea(currentdb), tmpfc, tmptable, info))
+				if (fetch(tmpfc, tmptable, info))
 				{
 					db.UpdateNWISSites(currentdb, tmpfc, info);
 					db.UpdateNWISWLs(currentdb, tmptable, info);
