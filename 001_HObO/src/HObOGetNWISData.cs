@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Xml;
 using System.Diagnostics;
+using System.Globalization;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
@@ -17,14 +18,25 @@ namespace HObO
 	public class HObOGetNWISData
 	{
 		/// <summary>
-		/// Every new instance creates the temp trace file again, replacing its contents, and adds
-		/// another global trace listener.
+		/// The trace listener of the last instance, which holds the temp trace file open.
+		/// </summary>
+		private static TextWriterTraceListener tracelistener;
+
+		/// <summary>
+		/// Every new instance creates the temp trace file again, replacing its contents. The
+		/// previous instance's listener is removed and closed first, so the file is free.
 		/// </summary>
 		public HObOGetNWISData()
 		{
+			if (tracelistener != null)
+			{
+				System.Diagnostics.Trace.Listeners.Remove(tracelistener);
+				tracelistener.Close();
+			}
 			System.IO.Stream tracerlog = System.IO.File.Create(Path.GetTempPath() + "GETNWISDataTrace.txt");
 			TextWriterTraceListener txt = new System.Diagnostics.TextWriterTraceListener(tracerlog);
 			System.Diagnostics.Trace.Listeners.Add(txt);
+			tracelistener = txt;
 			Trace.AutoFlush = true;
 			System.Diagnostics.Trace.WriteLine("Trace started on " + System.DateTime.Now.ToString());
 		}
@@ -78,12 +90,11 @@ namespace HObO
 				{
 					//download and parse the xml
 					infoform.infotext("Getting wells from the web for tile " + i.ToString() + " out of " + queryarray.Count.ToString());
-					Stream xmlstream = client.OpenRead((string)queryarray[i-1]);
 					
 					// Loading again replaces the previous tile's document, so the one XmlDocument
 					// is reused for every tile.
-					xmlDoc.Load(xmlstream);
-					xmlstream.Close();
+					using (Stream xmlstream = client.OpenRead((string)queryarray[i-1]))
+						xmlDoc.Load(xmlstream);
 				
 					XmlElement root = xmlDoc.DocumentElement;
 					XmlNode node0 = root.ChildNodes.Item(0);
@@ -172,9 +183,9 @@ namespace HObO
 
 				// Get a reference to the raw response stream  
 				Stream data = client.OpenRead(getWlWebSite(siteid));
-				StreamReader powerslines2 = new StreamReader(data);
-
-				string dtstring = powerslines2.ReadToEnd();
+				string dtstring;
+				using (StreamReader powerslines2 = new StreamReader(data))
+					dtstring = powerslines2.ReadToEnd();
 				// The response is split only on line feeds, so each line is handed on with any
 				// trailing carriage return still attached.
 				string[]pline = (dtstring).Split('\n');
@@ -187,7 +198,6 @@ namespace HObO
 					if (wlr.HasData)
 						al.Add(wlr);
     				} 
-				powerslines2.Close();
 				return al;
 			}
 			catch (System.Exception ex)
@@ -224,15 +234,15 @@ namespace HObO
 		}
 
 		/// <summary>
-		/// The coordinates are added to the URL with the current culture's number format.
+		/// The coordinates are added to the URL with a decimal point, whatever the culture.
 		/// </summary>
 		private string getSiteWebSite(double north, double south, double east, double west)
 		{
 			String str;
-			str = "http://waterdata.usgs.gov/nwis/gwsi?nw_longitude_va=" + west;
-			str = str + "&nw_latitude_va=" + north;
-			str = str + "&se_longitude_va=" + east;
-			str = str + "&se_latitude_va=" + south;
+			str = "http://waterdata.usgs.gov/nwis/gwsi?nw_longitude_va=" + west.ToString(CultureInfo.InvariantCulture);
+			str = str + "&nw_latitude_va=" + north.ToString(CultureInfo.InvariantCulture);
+			str = str + "&se_longitude_va=" + east.ToString(CultureInfo.InvariantCulture);
+			str = str + "&se_latitude_va=" + south.ToString(CultureInfo.InvariantCulture);
 			str = str + "&coordinate_format=decimal_degrees";
 			str = str + "&sort_key=site_no&group_key=NONE&format=sitefile_output&sitefile_output_format=xml";
 			str = str + "&column_name=agency_cd&column_name=site_no&column_name=station_nm&column_name=lat_va&column_name=long_va&column_name=dec_lat_va&column_name=dec_long_va&column_name=alt_va&column_name=alt_datum_cd&column_name=well_depth_va&column_name=hole_depth_va&column_name=rt_bol&column_name=gw_begin_date&column_name=gw_end_date&column_name=gw_count_nu";
@@ -244,7 +254,6 @@ namespace HObO
 
 		/// <summary>
 		/// The feature is created before its values are read, so each early exit has to delete it.
-		/// Sites whose coordinates are zero are neither stored nor deleted.
 		/// </summary>
 		private void addSite(System.Xml.XmlNode sitenode, IFeatureClass outfc, IRelationalOperator reloper, DateTime sourcedt)
 		{
@@ -281,11 +290,11 @@ namespace HObO
 							fieldname = "DecLat";
 							// Decimal latitude and longitude are kept apart here because they
 							// become the point geometry.
-							y = Convert.ToDouble(n.ChildNodes.Item(0).Value);
+							y = Convert.ToDouble(n.ChildNodes.Item(0).Value, CultureInfo.InvariantCulture);
 							break;
 						case "dec_long_va":
 							fieldname = "DecLong";
-							x = Convert.ToDouble(n.ChildNodes.Item(0).Value);
+							x = Convert.ToDouble(n.ChildNodes.Item(0).Value, CultureInfo.InvariantCulture);
 							break;
 						case "alt_va":
 							fieldname = "LSAltitude";
@@ -342,12 +351,12 @@ namespace HObO
 								f.set_Value(iField, Convert.ToInt32(n.ChildNodes.Item(0).Value));
 								break;
 							case esriFieldType.esriFieldTypeDouble:
-								f.set_Value(iField, Convert.ToDouble(n.ChildNodes.Item(0).Value));
+								f.set_Value(iField, Convert.ToDouble(n.ChildNodes.Item(0).Value, CultureInfo.InvariantCulture));
 								break;
 							case esriFieldType.esriFieldTypeDate:
 								string dt = mkDtString(n.ChildNodes.Item(0).Value);
 								if (dt.Length > 0)
-									f.set_Value(iField, dt);
+									f.set_Value(iField, DateTime.Parse(dt, CultureInfo.InvariantCulture));
 								break;
 						}
 						
@@ -379,16 +388,22 @@ namespace HObO
 					f.Delete();
 				}
 			}
+			else
+			{
+				f.Delete();
+			}
 		}
 
 		/// <summary>
-		/// Turns a date that starts with "YYYY-MM-DD" into M/D/Y text. A zero day or month becomes
-		/// 1, and a zero year gives an empty string, which means the field is not set.
+		/// Turns a date that starts with "YYYY-MM-DD" into M/D/Y text. A zero or missing day or
+		/// month becomes 1 ("1995" and "1995-06" are read as "1995-00-00" and "1995-06-00"), and a
+		/// zero year gives an empty string, which means the field is not set.
 		/// </summary>
 		private string mkDtString(string instr)
 		{
 			string year, day, month, dtstr;
 
+			instr = instr.PadRight(10, '0');
 			year = instr.Substring(0,4);
 			month = instr.Substring(5,2);
 			day = instr.Substring(8,2);
@@ -444,10 +459,10 @@ namespace HObO
 			//decompose by north
 			tile = .25;
 			// Rows are a quarter degree tall and start from the whole degree below the south edge.
-			// With south 35.1, the first row runs 35.1 to 35.25.
+			// With south 35.1, the first row runs 35.1 to 35.25; with south 35.6, 35.6 to 35.75.
 			int mid = (int) south;
 			double rowsouth = mid + tile;
-			if (rowsouth < south)
+			while (rowsouth < south)
 				rowsouth += tile;
 			al.Add(getSiteWebSite(rowsouth, south, east, west));
 			rowsouth += tile;
@@ -488,7 +503,9 @@ namespace HObO
 					{
 						ArrayList wlarray = getwlfromsite(f.get_Value(siteidfield).ToString(), (double)f.get_Value(altfield));
 						DateTime sourcedt = DateTime.Now;
-						if (!populatewls(wlarray, wltable, sourcedt))
+						// A site whose levels could not be fetched (null, already logged) is
+						// skipped, and the run goes on with the next site.
+						if ((wlarray != null) && !populatewls(wlarray, wltable, sourcedt))
 							return false;
 						wellcounter++;
 					}
@@ -505,8 +522,8 @@ namespace HObO
 		}
 
 		/// <summary>
-		/// Returns false without storing when the WellID is not among the imported sites. A row
-		/// created before that point is left unstored.
+		/// Returns false and deletes the row it created when the WellID is not among the imported
+		/// sites.
 		/// </summary>
 		private bool addImportWL(System.Xml.XmlNode wlnode, ITable wltable, ArrayList sitelist)
 		{
@@ -520,7 +537,10 @@ namespace HObO
 				if (fieldname.Length > 0)
 				{
 					if ((fieldname == "WellID") && (!sitelist.Contains(n.ChildNodes.Item(0).Value)))
+					{
+						row.Delete();
 						return false;
+					}
 					else
 					{
 						iField = row.Fields.FindField(fieldname);
@@ -542,7 +562,7 @@ namespace HObO
 								row.set_Value(iField, Convert.ToInt32(n.ChildNodes.Item(0).Value));
 								break;
 							case esriFieldType.esriFieldTypeDouble:
-								row.set_Value(iField, Convert.ToDouble(n.ChildNodes.Item(0).Value));
+								row.set_Value(iField, Convert.ToDouble(n.ChildNodes.Item(0).Value, CultureInfo.InvariantCulture));
 								break;
 							case esriFieldType.esriFieldTypeDate:
 								row.set_Value(iField, Convert.ToDateTime(n.ChildNodes.Item(0).Value));
@@ -577,13 +597,13 @@ namespace HObO
 					switch (fieldname)
 					{
 						case "DecLat":
-							y = Convert.ToDouble(n.ChildNodes.Item(0).Value);
+							y = Convert.ToDouble(n.ChildNodes.Item(0).Value, CultureInfo.InvariantCulture);
 							break;
 						case "SiteID":
 							siteID = n.ChildNodes.Item(0).Value;
 							break;
 						case "DecLong":
-							x = Convert.ToDouble(n.ChildNodes.Item(0).Value);
+							x = Convert.ToDouble(n.ChildNodes.Item(0).Value, CultureInfo.InvariantCulture);
 							break;
 						case "WLCount":
 							wlcount = Convert.ToInt32(n.ChildNodes.Item(0).Value);
@@ -617,7 +637,7 @@ namespace HObO
 								f.set_Value(iField, Convert.ToInt32(n.ChildNodes.Item(0).Value));
 								break;
 							case esriFieldType.esriFieldTypeDouble:
-								f.set_Value(iField, Convert.ToDouble(n.ChildNodes.Item(0).Value));
+								f.set_Value(iField, Convert.ToDouble(n.ChildNodes.Item(0).Value, CultureInfo.InvariantCulture));
 								break;
 							case esriFieldType.esriFieldTypeDate:
 								f.set_Value(iField, convertNWISDate(n.ChildNodes.Item(0).Value));
@@ -651,6 +671,7 @@ namespace HObO
 			}
 			else
 			{
+				f.Delete();
 				return "";
 			}
 		}
@@ -667,7 +688,9 @@ namespace HObO
 			} 
 			catch (System.FormatException)
 			{
-				string[] datepieces = indate.Split('-');
+				// The two dashes added make a missing month or day an empty piece, which is
+				// replaced below like an unparseable one.
+				string[] datepieces = (indate + "--").Split('-');
 				int tmpyr, tmpmo, tmpda;
 				try
 				{

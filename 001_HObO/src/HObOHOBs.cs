@@ -51,13 +51,13 @@ namespace HObO {
             decdate = mkddate(arr[2], arr[3]);
             wldate = mkdate(arr[2], arr[3]);
             if (arr[4].Length > 0) {
-                dbs = Convert.ToDouble(arr[4]);
+                dbs = Convert.ToDouble(arr[4], System.Globalization.CultureInfo.InvariantCulture);
                 // The digit count follows the last non-empty value, so when both are given the
                 // rounding uses the decimals of the elevation.
                 sigdigs = getsigdigits(arr[4]);
             }
             if (arr[5].Length > 0) {
-                wse = Convert.ToDouble(arr[5]);
+                wse = Convert.ToDouble(arr[5], System.Globalization.CultureInfo.InvariantCulture);
                 sigdigs = getsigdigits(arr[5]);
             }
             if (arr[6].Length > 0)

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Threading;
 using ESRI.ArcGIS.Geodatabase;
 using NWISWeb;
 using Xunit;
@@ -15,22 +17,21 @@ namespace HObO.Tests
     public class NWISTests
     {
         static readonly string Here = Path.GetDirectoryName(NWISWebServer.DefaultDataFile);
-        // One for the whole run, as the main window keeps one: each holds its trace file open.
-        static readonly HObOGetNWISData Nwis = new HObOGetNWISData();
-
-        /// <summary>Runs the download as the main window's Get NWIS web data does.</summary>
-        static IFeatureClass Download(string db, bool levels = true)
+        /// <summary>Runs the download as the main window's Get NWIS web data does, with a new
+        /// downloader each time (each takes over the trace file); errors is the number of error boxes expected.</summary>
+        static IFeatureClass Download(string db, bool levels = true, int errors = 0)
         {
+            HObOGetNWISData nwis = new HObOGetNWISData();
             HObODataBase hdb = new HObODataBase();
             IFeatureClass sites = hdb.MkTempNWISSiteFC(db);
             ITable wls = hdb.MkTempNWISWLTable(db);
             using (Dialogs d = new Dialogs())
             using (frmInfo info = new frmInfo())
             {
-                Assert.True(Nwis.GetSites(hdb.GetStudyArea(db), sites, info));
+                Assert.True(nwis.GetSites(hdb.GetStudyArea(db), sites, info));
                 if (levels)
-                    Assert.True(Nwis.GetWL(sites, wls, info) && hdb.UpdateNWISSites(db, sites, info) && hdb.UpdateNWISWLs(db, wls, info));
-                Assert.Empty(d.Closed);
+                    Assert.True(nwis.GetWL(sites, wls, info) && hdb.UpdateNWISSites(db, sites, info) && hdb.UpdateNWISWLs(db, wls, info));
+                Assert.Equal(errors, d.Closed.Count);
             }
             return sites;
         }
@@ -92,6 +93,39 @@ namespace HObO.Tests
                 }
         }
 
+        /// <summary>
+        /// On a comma-decimal machine, a site whose begin date is a year alone and a site whose
+        /// levels can't be read (one line's depth is text) don't stop the download.
+        /// </summary>
+        [Fact]
+        public void DownloadGoesOnPastAPartialDateAndASiteWhoseLevelsFail()
+        {
+            string data = Path.Combine(TestDb.Folder(), "nwis-data.txt");
+            File.WriteAllText(data, File.ReadAllText(NWISWebServer.DefaultDataFile)
+                .Replace("4952.60\tNGVD29\t150\t\t", "4952.60\tNGVD29\t150\t\t1978")
+                .Replace("1982-01-19\t\t12.30", "1982-01-19\t\tdry"));
+            string db = TestDb.New(Path.Combine(Here, "studyarea.shp"));
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            using (Serve(data))
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    Download(db, true, 1);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                    WebRequest.DefaultWebProxy = proxy;
+                }
+            Assert.Equal(new[] { "350148106381501 19780101", "350412106431201 19950314", "350815106474001 20010320", "351012106352001 19820119" },
+                Rows(db, "HObONWISWSites", "SiteID", "WLBegin").ConvertAll(r => r.Substring(0, 16) + DateTime.Parse(r.Substring(16)).ToString("yyyyMMdd")));
+            List<string> wl = Rows(db, "HObOWL", "UID", "WaterLevelDep");
+            Assert.Equal(13, wl.Count);
+            Assert.Contains("350412106431201_19950314_1015 612.4", wl);
+            Assert.DoesNotContain(wl, r => r.StartsWith("351012106352001"));
+        }
+
         /// <summary>Two degrees wide, 0.3 tall: asked for in tiles, each answer closed (Mono keeps two connections per host).</summary>
         [Fact]
         public void WideShortStudyAreaIsAskedForInTiles()
@@ -114,17 +148,21 @@ namespace HObO.Tests
         public void SavedXmlImportKeepsAreaSitesAndTheirLevels()
         {
             string db = TestDb.New(Path.Combine(Here, "studyarea.shp"));
+            // A date given as a year alone is read as the first of January.
+            string xml = Path.Combine(Path.GetDirectoryName(db), "nwis.xml");
+            File.WriteAllText(xml, File.ReadAllText(Path.Combine(Here, "sample-nwis.xml")).Replace("<WLBegin>1992-05-12<", "<WLBegin>1992<"));
             HObODataBase hdb = new HObODataBase();
             IFeatureClass sites = hdb.MkTempNWISSiteFC(db);
             ITable wls = hdb.MkTempNWISWLTable(db);
             using (Dialogs d = new Dialogs())
             using (frmInfo info = new frmInfo())
             {
-                Assert.True(Nwis.ImportNWISWebXML(Path.Combine(Here, "sample-nwis.xml"), hdb.GetStudyArea(db), sites, wls, info));
+                Assert.True(new HObOGetNWISData().ImportNWISWebXML(xml, hdb.GetStudyArea(db), sites, wls, info));
                 Assert.True(hdb.UpdateNWISSites(db, sites, info) && hdb.UpdateNWISWLs(db, wls, info));
                 Assert.Empty(d.Closed);
             }
             Assert.Equal(new[] { "350020106355001 NEW", "350930106412001 NEW" }, Rows(db, "HObOWells", "WellID", "WellFlag"));
+            Assert.Equal(new DateTime(1992, 1, 1), DateTime.Parse(TestDb.Values(db, "HObONWISWSites", "WLBegin", "SiteID = '350930106412001'")[0]));
             Assert.Equal(new[] { "350020106355001_19980811_1400 NEW 8.75", "350020106355001_20110809_1330 NST 10.2",
                 "350930106412001_19920512_1030 NEW 25.4", "350930106412001_20030520_0915 NST 27.1", "350930106412001_20150505_1100 NEW 29.85" },
                 Rows(db, "HObOWL", "UID", "PrimaryFlag", "WaterLevelDep"));
