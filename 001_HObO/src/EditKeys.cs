@@ -54,7 +54,12 @@ namespace HObO
         private void cmdOK_Click(object sender, EventArgs e)
         {
             HObODataBase db = new HObODataBase();
-            db.Update_LUT_from_Grid(currentdb, lutype, grdLUT);
+            // A grid that can't be saved keeps the dialog open, and the table as it was.
+            if (!db.Update_LUT_from_Grid(currentdb, lutype, grdLUT))
+            {
+                MessageBox.Show("The keys were not saved: each needs a code of up to three characters and a description of up to 80.", "Keys not saved");
+                return;
+            }
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

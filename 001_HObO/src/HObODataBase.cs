@@ -185,8 +185,9 @@ namespace HObO
                                     // The colour is kept in a variable outside the row loop and
                                     // applied to every cell afterwards. This is why PrimaryFlag
                                     // must stay in the column list for each row to get its own
-                                    // colour.
-                                    black = (Color)dictionary3[row.get_Value(table.FindField(strArray[j])).ToString()];
+                                    // colour. A code with no lookup row is drawn in black.
+                                    object color = dictionary3[row.get_Value(table.FindField(strArray[j])).ToString()];
+                                    black = (color == null) ? Color.Black : (Color)color;
                                     continue;
                                 }
                             }
@@ -748,9 +749,8 @@ namespace HObO
                     i++;
                 }
                 // Steps back one word when the last word pushed the chunk to 80 or more, so the
-                // 30-30-30 case stores 61 characters, then 30. On the final words nothing is
-                // removed, so the last chunk can exceed 80.
-                if (((startIndex + i) < strArray2.Length) && (i > 1))
+                // 30-30-30 case stores 61 characters, then 30.
+                if ((string.Join(" ", strArray2, startIndex, i).Length >= 80) && (i > 1))
                 {
                     // When a chunk is a single word, that word is kept even if it is longer than
                     // 80, so the loop always moves forward.
@@ -1353,7 +1353,9 @@ namespace HObO
                             // On a duplicate name the WellID is appended to the trimmed key to
                             // make it unique. For example, "Well 1" for site 123 becomes "Well
                             // 1123".
-                            list.Add(obj2.CommonName.Substring(sortcommonfrom - 1).Trim() + obj2.WellID, obj2);
+                            // A name shorter than the start position gives an empty key, so
+                            // the well sorts by its WellID alone.
+                            list.Add(obj2.CommonName.PadRight(sortcommonfrom - 1).Substring(sortcommonfrom - 1).Trim() + obj2.WellID, obj2);
                         }
                         catch (ArgumentException)
                         {
@@ -1901,8 +1903,11 @@ namespace HObO
                 class2 = workspace2.CreateFeatureClass("HObONWISWSites", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
                 fields = this.mkHObOFlagLUTFields();
                 // HObOProp gets the flag lookup fields, FlagID and Description, which is what
-                // SetMXD writes. It does not get the fields from mkHObOPropFields.
+                // SetMXD writes. It does not get the fields from mkHObOPropFields. Its Description
+                // holds a whole map document path, so it is 255 characters long.
+                ((IFieldEdit)fields.get_Field(fields.FindField("Description"))).Length = 255;
                 ITable table = workspace2.CreateTable("HObOProp", fields, null, null, "");
+                fields = this.mkHObOFlagLUTFields();
                 table = workspace2.CreateTable("HObOSecondaryLUT", fields, null, null, "");
                 fields = this.mkHObOFlagLUTwColorFields();
                 table = workspace2.CreateTable("HObOWellsLUT", fields, null, null, "");
@@ -2035,13 +2040,22 @@ namespace HObO
         /// <summary>
         /// Replaces a lookup table with the grid contents by deleting and recreating the table.
         /// OIDs are renumbered in grid order, which the OID-based selection in UpdateWellData
-        /// relies on. Returns false if the table cannot be deleted.
+        /// relies on. Returns false, keeping the old table, if a row has an empty cell or a code
+        /// or description too long for its field; and false if the table cannot be deleted.
         /// </summary>
         public bool Update_LUT_from_Grid(string dbfilename, HObOLUTableType lutype, iGrid lugrid)
         {
             try
             {
                 bool flag = false;
+                for (int n = 0; n < lugrid.Rows.Count; n++)
+                {
+                    if ((lugrid.Cells[n, 0].Value == null) || (lugrid.Cells[n, 1].Value == null)
+                        || (lugrid.Cells[n, 0].Value.ToString().Length > 3) || (lugrid.Cells[n, 1].Value.ToString().Length > 80))
+                    {
+                        return false;
+                    }
+                }
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
                 IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
@@ -2059,8 +2073,6 @@ namespace HObO
                             for (int i = 0; i < lugrid.Rows.Count; i++)
                             {
                                 IRow row = tableclass.CreateRow();
-                                // An empty cell has a null Value, which throws here after the old
-                                // table has already been deleted.
                                 row.set_Value(tableclass.FindField("FlagID"), lugrid.Cells[i, 0].Value.ToString());
                                 row.set_Value(tableclass.FindField("Description"), lugrid.Cells[i, 1].Value.ToString());
                                 row.set_Value(tableclass.FindField("Red"), (int)lugrid.Cells[i, 2].BackColor.R);

@@ -63,6 +63,20 @@ namespace HObO.Tests
             Assert.Equal("Good reading", reread.Cells[2, 1].Value);
             Assert.Equal(Color.FromArgb(10, 200, 30).ToArgb(), reread.Cells[2, 2].BackColor.ToArgb());
 
+            // A code too long or a cell left empty: nothing is saved, and the table stays whole.
+            using (Dialogs d = new Dialogs())
+            {
+                reread.Cells[2, 0].Value = "GOOD";
+                Assert.False(hdb.Update_LUT_from_Grid(db, HObOLUTableType.Primary, reread));
+                reread.Cells[2, 0].Value = "GOD";
+                reread.Cells[1, 1].Value = null;
+                Assert.False(hdb.Update_LUT_from_Grid(db, HObOLUTableType.Primary, reread));
+                Assert.Empty(d.Closed);
+            }
+            Assert.True(hdb.Populate_LUTGrid(db, HObOLUTableType.Primary, reread));
+            Assert.Equal(3, reread.Rows.Count);
+            Assert.Equal("GOD", reread.Cells[2, 0].Value);
+
             Assert.True(hdb.Populate_LUTGrid(db, HObOLUTableType.Secondary, reread));
             Assert.Equal(2, reread.Cols.Count);
         }

@@ -30,6 +30,8 @@ namespace HObO.Tests
             TestDb.AddReading(db, "U2", "W1", new DateTime(2001, 6, 1), 14, "NEW");
             TestDb.AddReading(db, "U3", "W1", new DateTime(2001, 9, 1), 30, "NST");
             TestDb.AddReading(db, "U4", "W2", new DateTime(2001, 4, 1), 20, "NEW");
+            // CHK (a changed NWIS reading) has no row in the primary lookup table.
+            TestDb.AddReading(db, "U5", "W2", new DateTime(2002, 4, 1), 21, "CHK");
             form = new frmHObO(map, "/maps/study.mxd");
             Assert.True(form.OpenDatabase(db));
         }
@@ -64,6 +66,9 @@ namespace HObO.Tests
             Assert.Equal(2, renderer.ValueCount);
             Assert.Equal("Unused site.", renderer.get_Label("UNU"));
             Assert.Equal("/maps/study.mxd", new HObOMap().GetMXDFile(db));
+            string mxd = "/home/hydrology/projects/middle-rio-grande/groundwater-model/maps/" + new string('m', 40) + ".mxd";
+            Assert.True(new frmHObO(new Map(), mxd).OpenDatabase(db));
+            Assert.Equal(mxd, new HObOMap().GetMXDFile(db));
 
             string other = Path.Combine(Path.GetDirectoryName(db), "other.mdb");
             File.WriteAllText(other, "not a database");
@@ -76,6 +81,8 @@ namespace HObO.Tests
         [Fact]
         public void WellsSelectedInTheHostFillTheCheckedList()
         {
+            // A name shorter than the sort start still gets into the common-name combo.
+            TestDb.AddWell(db, "W4", "Abc", -106.45, 35.05, "UNU");
             Part<CheckBox>("chkCommonName").Checked = true;
             Part<NumericUpDown>("numSortFrom").Value = 6;
             ((IFeatureSelection)map.get_Layer(1)).SelectFeatures(new QueryFilter { WhereClause = "WellFlag = 'NEW'" }, esriSelectionResultEnum.esriSelectionResultNew, false);
@@ -83,8 +90,9 @@ namespace HObO.Tests
             CheckedListBox wells = Part<CheckedListBox>("clbWells");
             Assert.Equal(new[] { "Well 003B", "Well 012A" }, new[] { wells.Items[0].ToString(), wells.Items[1].ToString() });
             Assert.Equal(2, wells.CheckedItems.Count);
-            Assert.Equal(3, Part<ComboBox>("cboWellID").Items.Count);
+            Assert.Equal(4, Part<ComboBox>("cboWellID").Items.Count);
             Assert.Equal("Well 100C", Part<ComboBox>("cboCommonName").Items[2].ToString());
+            Assert.Equal("Abc", Part<ComboBox>("cboCommonName").Items[3].ToString());
         }
 
         [Fact]
@@ -98,11 +106,13 @@ namespace HObO.Tests
             Assert.Equal(3, Part<iGrid>("gridSource").Rows.Count);
             Part<TextBox>("txtAlt").Text = "5100.5";
             Part<ComboBox>("cboStatus").SelectedIndex = 1;
-            Part<RichTextBox>("rtbComments").Text = "Dry in summer";
+            // Three 30-letter words: 61 characters on the first comment line, 30 on the second.
+            string word = new string('w', 30);
+            Part<RichTextBox>("rtbComments").Text = "Dry in summer\n" + word + " " + word + " " + word;
             FormParts.Click(form, "btnSaveWell_Click");
             Assert.Equal("5100.5", TestDb.Values(db, "HObOWells", "LSAltitude", "WellID = 'W1'")[0]);
             Assert.Equal("UNU", TestDb.Values(db, "HObOWells", "WellFlag", "WellID = 'W1'")[0]);
-            Assert.Equal("Dry in summer", TestDb.Values(db, "HObOWellComments", "Comment", "ID = 'W1'")[0]);
+            Assert.Equal(new[] { "Dry in summer", word + " " + word, word }, TestDb.Values(db, "HObOWellComments", "Comment", "ID = 'W1'"));
         }
 
         [Fact]
@@ -155,6 +165,10 @@ namespace HObO.Tests
             FormParts.Call(form, "grid_AfterCommitEdit", grid, args);
             Assert.Equal("NST", TestDb.Values(db, "HObOWL", "PrimaryFlag", "UID = 'U2'")[0]);
             Assert.Equal(2, Part<TChart>("chart").Series.Count);
+
+            PickWell("W2");
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal(Color.Black.ToArgb(), grid.Cells[1, 3].ForeColor.ToArgb());
         }
 
         [Fact]
