@@ -116,14 +116,15 @@ namespace HObO
 
 	public class HObOLog
 	{
-		StreamWriter str;
+		static StreamWriter str;
 
 		public HObOLog()
 		{
 			string txtpath = Path.GetTempPath() + "HObOLog.txt";
-			// The writer is opened in append mode once and held for the object's lifetime, so a
-			// second HObOLog on the same temp file may fail while the first is open.
-			str = new StreamWriter(txtpath, true);
+			// The writer is opened in append mode once and shared by every HObOLog of the
+			// process, so a second HObOLog writes to the file the first holds open.
+			if (str == null)
+				str = new StreamWriter(txtpath, true);
 		}
 
 		public void WriteLog(string LogText)

@@ -152,6 +152,7 @@ namespace HObO
                 }
                 else
                 {
+                    impfrm.chkSiteUseTab.Checked = false;
                     impfrm.txtSiteSeparator.Text = (hoborow.get_Value(hoborow.Fields.FindField("STFieldSeparator"))).ToString();
                 }
                 // Field mappings are shown only when a site file is saved. The path is then
@@ -198,6 +199,7 @@ namespace HObO
                 }
                 else
                 {
+                    impfrm.chkWLUseTab.Checked = false;
                     impfrm.txtWLSeparator.Text = (hoborow.get_Value(hoborow.Fields.FindField("WLFieldSeperator"))).ToString();
                 }
 
@@ -207,6 +209,7 @@ namespace HObO
                 }
                 else
                 {
+                    impfrm.chkFlagsUseTab.Checked = false;
                     impfrm.txtFlagSeperator.Text = (hoborow.get_Value(hoborow.Fields.FindField("WLSFlagSeperator"))).ToString();
                 }
                 if (impfrm.txtWLInFile.Text.Length > 0)
@@ -321,7 +324,8 @@ namespace HObO
 				while(hoborow != null)
 				{
 					str = hoborow.get_Value(hoborow.Fields.FindField("FlagID")).ToString();
-					if (str.Length>0)
+					// A definition whose source has no lookup row is left out.
+					if ((str.Length>0) && (thedict[str] != null))
 					{
 						cbobx.Items.Add(thedict[str]);
 					}
@@ -1279,6 +1283,12 @@ namespace HObO
 									newfc = null;
 									portfeat = null;
 								}
+								else
+								{
+									// A site that is not copied (outside the study area) is
+									// deleted again.
+									in1.Delete();
+								}
 								in1 = null;
 							}
 							thefeat = null;
@@ -2032,11 +2042,12 @@ namespace HObO
 							// Each part is looked up in HObOSecondaryLUT and joined with commas.
 							// For example, "a;b" with separator ";" gives "A,B" when both codes
 							// exist.
+							// A code missing from the table (empty) is left out.
 							if (retstr.Length ==0)
 							{
 								retstr = tmpstr;
 							}
-							else
+							else if (tmpstr.Length > 0)
 							{
 								retstr = retstr + "," + tmpstr;
 							}

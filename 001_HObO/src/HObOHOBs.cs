@@ -524,8 +524,10 @@ namespace HObO {
                             }
                             curr = curs.NextRow();
                         }
-                        // This appends the period's rows to the same output file.
-                        exportTable(wl, outfilename);
+                        // This appends the period's rows to the same output file; a failed export
+                        // fails the whole run.
+                        if (!exportTable(wl, outfilename))
+                            return false;
                     }
                     row = pdlist.NextRow();
                 }
@@ -542,6 +544,7 @@ namespace HObO {
         /// from the table makes FindField return -1 and the export fails into the catch.
         /// </summary>
         private bool exportTable(ITable ottable, string outfile) {
+            System.IO.StreamWriter sw = null;
             try {
                 string flds;
                 flds = "WellID,ObsName,XLocation,YLocation,TopOfPerf,BottomOfPerf,ObsStart,ObsEnd,Cnt_WellID,";
@@ -557,7 +560,6 @@ namespace HObO {
                 // True means the file already exists, so the header is skipped and rows are
                 // appended.
                 newfileFlag = fi.Exists;
-                System.IO.StreamWriter sw;
                 sw = new System.IO.StreamWriter(outfile, true);
                 if (!newfileFlag) {
                     sw.WriteLine(flds);
@@ -585,6 +587,8 @@ namespace HObO {
                 sw.Close();
                 return true;
             } catch (System.Exception e) {
+                if (sw != null)
+                    sw.Close();
                 HObODebug err = new HObODebug();
                 err.WriteError(e.Message + "\n" + e.StackTrace);
                 return false;

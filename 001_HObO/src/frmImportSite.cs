@@ -275,9 +275,9 @@ namespace HObO
 			{
 				if (HasRequiredData(false))
 				{
-					// The import runs even if saving the definition fails. currentpropflag then
-					// keeps its earlier value.
-					SaveNewImport();
+					// A definition that could not be saved (the error is shown) imports nothing,
+					// and the form stays open.
+					if (!SaveNewImport()) return;
 					// Set before hiding so the caller sees a real import, not a cancel.
 					usercanceled = false;
 					Hide();

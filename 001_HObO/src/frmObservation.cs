@@ -52,6 +52,7 @@ namespace HObO
                             MessageBox.Show("Please select a file with \"observation tag\", \"start date\" and \"end date\" seperated by a comma", "Select file");
                             // Reopens the file dialog for another pick. The return stops the rest
                             // of this file from being read after the nested call finishes.
+                            sr.Close();
                             cmdImportPeriods_Click(sender, e);
                             return;
                         }
@@ -87,6 +88,7 @@ namespace HObO
                     }
                     line = sr.ReadLine();
                 }
+                sr.Close();
             
             }
         }
@@ -107,6 +109,11 @@ namespace HObO
                         // Only the checklist is toggled. The periods and output boxes are
                         // read-only and change only through their buttons.
                         activeateform(true);    //activate form controls for editing
+                    }
+                    else
+                    {
+                        isnewflag = false;
+                        activeateform(false);
                     }
                 }
                 else
@@ -149,7 +156,9 @@ namespace HObO
                 //check all data has been selected
                 if (hasrequireddata())
                 {
-                    savedata();
+                    // A definition whose periods could not be saved (the error is shown) is not
+                    // processed, and the form stays open.
+                    if (!savedata()) return;
                     hno.MakeObservations(currentdb, cboObservationName.Text, txtOutFileName.Text);
                     this.Hide();
                 }
@@ -204,8 +213,13 @@ namespace HObO
             prow.set_Value(ptbl.FindField("Description"), cboObservationName.Text);
             prow.set_Value(ptbl.FindField("OutputLoc"), txtOutFileName.Text);
             prow.set_Value(ptbl.FindField("PrimaryFlags"), getprimflags());
-            // Creates and fills the HObO<flag>Pds table before the definition row is stored.
-            saveperiods(newflagval);
+            // Creates and fills the HObO<flag>Pds table before the definition row is stored; the
+            // row is not stored when that fails.
+            if (!saveperiods(newflagval))
+            {
+                prow.Delete();
+                return false;
+            }
             prow.Store();
             return true;
         }
@@ -359,7 +373,7 @@ namespace HObO
                 else if (chklbPrimaryflags.CheckedItems.Count == 0)
                 {
                     MessageBox.Show("Please select primary flags to use", "Error");
-                    cmdImportPeriods.Focus();
+                    chklbPrimaryflags.Focus();
                 }
                 else
                 {

@@ -199,8 +199,8 @@ if (rdoWLFlagSelect.Checked)
       // ShowDialog blocks, so the reload below picks up any code added in EditKeys. The reload
       // runs even if nothing was added.
       if (currentdb == "") { return; }
-      EditKeys editkeys = new EditKeys(currentdb, HObOLUTableType.Primary);
-      editkeys.ShowDialog();
+      using (EditKeys editkeys = new EditKeys(currentdb, HObOLUTableType.Primary))
+        editkeys.ShowDialog();
       HObODataBase db = new HObODataBase();
       db.UpdatePrimList(currentdb, cboPrim);
       
@@ -210,16 +210,16 @@ if (rdoWLFlagSelect.Checked)
     private void cmdAddSecFlag_Click(object sender, EventArgs e)
     {
       if (currentdb == "") { return; }
-      EditKeys editkeys = new EditKeys(currentdb, HObOLUTableType.Secondary);
-      editkeys.ShowDialog();
+      using (EditKeys editkeys = new EditKeys(currentdb, HObOLUTableType.Secondary))
+        editkeys.ShowDialog();
       HObODataBase db = new HObODataBase();
       db.UpdateSecondList(currentdb, lstSecondary);
     }
 
     private void cmdAddWellFlag_Click(object sender, EventArgs e) {
       if (currentdb == "") { return; }
-      EditKeys editkeys = new EditKeys(currentdb, HObOLUTableType.Wells);
-      editkeys.ShowDialog();
+      using (EditKeys editkeys = new EditKeys(currentdb, HObOLUTableType.Wells))
+        editkeys.ShowDialog();
 
       HObODataBase db = new HObODataBase();
       // Only the new-flag combo is refreshed, not cboCurrentWellFlag.

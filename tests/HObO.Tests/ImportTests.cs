@@ -10,8 +10,8 @@ using Xunit;
 namespace HObO.Tests
 {
     /// <summary>
-    /// HObOLog holds %TEMP%/HObOLog.txt open for good, and a second one in the same process fails
-    /// with a sharing violation, so every test that needs one takes this one.
+    /// The log the import tests hand to frmImportSite, as the main window hands its own; every
+    /// HObOLog of the process writes to %TEMP%/HObOLog.txt through one writer held open for good.
     /// </summary>
     static class TestLog
     {

@@ -48,5 +48,35 @@ namespace HObO.Tests
             Assert.Equal(Math.Sqrt(8), double.Parse(w1[12]), 6);
             Assert.StartsWith("\"W2\",\"W2_A\"", lines[2]);
         }
+
+        [Fact]
+        public void DeclinedOrUnsavedDefinitionIsNotProcessed()
+        {
+            string db = TestDb.New();
+            string outfile = Path.Combine(Path.GetDirectoryName(db), "obs.csv");
+            frmObservation form = new frmObservation(db);
+            CheckedListBox flags = FormParts.Get<CheckedListBox>(form, "chklbPrimaryflags");
+            flags.SetItemChecked(0, true);
+            ComboBox name = FormParts.Get<ComboBox>(form, "cboObservationName");
+            FormParts.Get<TextBox>(form, "txtOutFileName").Text = outfile;
+            using (Dialogs d = new Dialogs())
+            {
+                // A new name was taken; another new name, declined, leaves the form as for an existing one.
+                FormParts.Set(form, "isnewflag", true);
+                FormParts.Call(form, "activeateform", true);
+                name.Text = "Autumn";
+                FormParts.Call(form, "checkObservationName");
+                Assert.False(FormParts.Get<bool>(form, "isnewflag"));
+                Assert.False(flags.Enabled);
+
+                // Taken, but its tag is longer than ten characters: the periods can't be saved.
+                FormParts.Set(form, "isnewflag", true);
+                FormParts.Get<RichTextBox>(form, "rtbObservationPeriods").Text = "LongerThanTen,2001-01-01,2002-01-01\n";
+                FormParts.Click(form, "cmdProcess_Click");
+                Assert.Equal(2, d.Closed.Count);
+            }
+            Assert.True(new HObOHOBs().IsNewKey(db, "Autumn"));
+            Assert.False(File.Exists(outfile));
+        }
     }
 }
