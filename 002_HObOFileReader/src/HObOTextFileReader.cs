@@ -86,6 +86,12 @@ namespace HObOFileReader
             }
             catch (Exception exp)
             {
+                // The file is released at once; later GetRow calls read nothing, as at its end.
+                if (this.instr != null)
+                {
+                    this.instr.Close();
+                    this.instr = StreamReader.Null;
+                }
                 MessageBox.Show(exp.Message + "\n" + exp.Source + "\n" + exp.TargetSite + "\n" + exp.StackTrace,
                     ".NET Error: ",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -218,8 +224,14 @@ namespace HObOFileReader
                 oldfieldtype.FieldType = FieldType.Double;
                 return oldfieldtype;
             }
-            // Any other mix ends as String, including Date with Int or Double, and Unknown with
-            // Date. So a blank cell followed by a date gives String.
+            // Blank cells don't demote a date column either.
+            if ((oldfieldtype.FieldType == FieldType.Unknown && aFT.FieldType == FieldType.Date) ||
+                (oldfieldtype.FieldType == FieldType.Date && aFT.FieldType == FieldType.Unknown))
+            {
+                oldfieldtype.FieldType = FieldType.Date;
+                return oldfieldtype;
+            }
+            // Any other mix ends as String, including Date with Int or Double.
             oldfieldtype.FieldType = FieldType.String;
             return oldfieldtype;
         }
