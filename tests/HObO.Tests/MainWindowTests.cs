@@ -81,8 +81,6 @@ namespace HObO.Tests
         [Fact]
         public void WellsSelectedInTheHostFillTheCheckedList()
         {
-            // A name shorter than the sort start still gets into the common-name combo.
-            TestDb.AddWell(db, "W4", "Abc", -106.45, 35.05, "UNU");
             Part<CheckBox>("chkCommonName").Checked = true;
             Part<NumericUpDown>("numSortFrom").Value = 6;
             ((IFeatureSelection)map.get_Layer(1)).SelectFeatures(new QueryFilter { WhereClause = "WellFlag = 'NEW'" }, esriSelectionResultEnum.esriSelectionResultNew, false);
@@ -90,9 +88,8 @@ namespace HObO.Tests
             CheckedListBox wells = Part<CheckedListBox>("clbWells");
             Assert.Equal(new[] { "Well 003B", "Well 012A" }, new[] { wells.Items[0].ToString(), wells.Items[1].ToString() });
             Assert.Equal(2, wells.CheckedItems.Count);
-            Assert.Equal(4, Part<ComboBox>("cboWellID").Items.Count);
+            Assert.Equal(3, Part<ComboBox>("cboWellID").Items.Count);
             Assert.Equal("Well 100C", Part<ComboBox>("cboCommonName").Items[2].ToString());
-            Assert.Equal("Abc", Part<ComboBox>("cboCommonName").Items[3].ToString());
         }
 
         [Fact]

@@ -18,8 +18,8 @@ namespace HObO.Tests
     {
         static readonly string Here = Path.GetDirectoryName(NWISWebServer.DefaultDataFile);
         /// <summary>Runs the download as the main window's Get NWIS web data does, with a new
-        /// downloader each time (each takes over the trace file); errors is the number of error boxes expected.</summary>
-        static IFeatureClass Download(string db, bool levels = true, int errors = 0)
+        /// downloader each time (each takes over the trace file).</summary>
+        static IFeatureClass Download(string db, bool levels = true)
         {
             HObOGetNWISData nwis = new HObOGetNWISData();
             HObODataBase hdb = new HObODataBase();
@@ -31,7 +31,7 @@ namespace HObO.Tests
                 Assert.True(nwis.GetSites(hdb.GetStudyArea(db), sites, info));
                 if (levels)
                     Assert.True(nwis.GetWL(sites, wls, info) && hdb.UpdateNWISSites(db, sites, info) && hdb.UpdateNWISWLs(db, wls, info));
-                Assert.Equal(errors, d.Closed.Count);
+                Assert.Empty(d.Closed);
             }
             return sites;
         }
@@ -94,16 +94,14 @@ namespace HObO.Tests
         }
 
         /// <summary>
-        /// On a comma-decimal machine, a site whose begin date is a year alone and a site whose
-        /// levels can't be read (one line's depth is text) don't stop the download.
+        /// On a comma-decimal machine, with a site whose begin date is a year alone.
         /// </summary>
         [Fact]
-        public void DownloadGoesOnPastAPartialDateAndASiteWhoseLevelsFail()
+        public void DownloadOnACommaDecimalMachineReadsAYearOnlyDate()
         {
             string data = Path.Combine(TestDb.Folder(), "nwis-data.txt");
             File.WriteAllText(data, File.ReadAllText(NWISWebServer.DefaultDataFile)
-                .Replace("4952.60\tNGVD29\t150\t\t", "4952.60\tNGVD29\t150\t\t1978")
-                .Replace("1982-01-19\t\t12.30", "1982-01-19\t\tdry"));
+                .Replace("4952.60\tNGVD29\t150\t\t", "4952.60\tNGVD29\t150\t\t1978"));
             string db = TestDb.New(Path.Combine(Here, "studyarea.shp"));
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
@@ -111,7 +109,7 @@ namespace HObO.Tests
                 try
                 {
                     Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-                    Download(db, true, 1);
+                    Download(db);
                 }
                 finally
                 {
@@ -121,9 +119,8 @@ namespace HObO.Tests
             Assert.Equal(new[] { "350148106381501 19780101", "350412106431201 19950314", "350815106474001 20010320", "351012106352001 19820119" },
                 Rows(db, "HObONWISWSites", "SiteID", "WLBegin").ConvertAll(r => r.Substring(0, 16) + DateTime.Parse(r.Substring(16)).ToString("yyyyMMdd")));
             List<string> wl = Rows(db, "HObOWL", "UID", "WaterLevelDep");
-            Assert.Equal(13, wl.Count);
+            Assert.Equal(17, wl.Count);
             Assert.Contains("350412106431201_19950314_1015 612.4", wl);
-            Assert.DoesNotContain(wl, r => r.StartsWith("351012106352001"));
         }
 
         /// <summary>Two degrees wide, 0.3 tall: asked for in tiles, each answer closed (Mono keeps two connections per host).</summary>

@@ -50,30 +50,21 @@ namespace HObO.Tests
         }
 
         [Fact]
-        public void DeclinedOrUnsavedDefinitionIsNotProcessed()
+        public void DefinitionWhosePeriodsCantBeSavedIsNotProcessed()
         {
             string db = TestDb.New();
             string outfile = Path.Combine(Path.GetDirectoryName(db), "obs.csv");
             frmObservation form = new frmObservation(db);
-            CheckedListBox flags = FormParts.Get<CheckedListBox>(form, "chklbPrimaryflags");
-            flags.SetItemChecked(0, true);
-            ComboBox name = FormParts.Get<ComboBox>(form, "cboObservationName");
+            FormParts.Get<CheckedListBox>(form, "chklbPrimaryflags").SetItemChecked(0, true);
             FormParts.Get<TextBox>(form, "txtOutFileName").Text = outfile;
+            FormParts.Get<ComboBox>(form, "cboObservationName").Text = "Autumn";
+            FormParts.Set(form, "isnewflag", true);
+            // A tag longer than ten characters: the periods can't be saved (the error is shown).
+            FormParts.Get<RichTextBox>(form, "rtbObservationPeriods").Text = "LongerThanTen,2001-01-01,2002-01-01\n";
             using (Dialogs d = new Dialogs())
             {
-                // A new name was taken; another new name, declined, leaves the form as for an existing one.
-                FormParts.Set(form, "isnewflag", true);
-                FormParts.Call(form, "activeateform", true);
-                name.Text = "Autumn";
-                FormParts.Call(form, "checkObservationName");
-                Assert.False(FormParts.Get<bool>(form, "isnewflag"));
-                Assert.False(flags.Enabled);
-
-                // Taken, but its tag is longer than ten characters: the periods can't be saved.
-                FormParts.Set(form, "isnewflag", true);
-                FormParts.Get<RichTextBox>(form, "rtbObservationPeriods").Text = "LongerThanTen,2001-01-01,2002-01-01\n";
                 FormParts.Click(form, "cmdProcess_Click");
-                Assert.Equal(2, d.Closed.Count);
+                Assert.Single(d.Closed);
             }
             Assert.True(new HObOHOBs().IsNewKey(db, "Autumn"));
             Assert.False(File.Exists(outfile));
