@@ -124,16 +124,16 @@ namespace HObO
         {
             // The grid column index is the position in this list, and the cell loop below writes
             // to that same index, so the list order fixes the grid layout.
-            string str = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
-            string[] strArray = str.Split(new char[] { ',' });
+            string fieldlist = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
+            string[] fieldnames = fieldlist.Split(new char[] { ',' });
             try
             {
                 grid.Rows.Clear();
                 grid.Cols.Clear();
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 IQueryFilter filter = sitobj.GetQueryFilter();
                 ITableSort sort = new TableSort();
                 sort.Fields = "UID";
@@ -143,37 +143,36 @@ namespace HObO
                 ICursor rows = sort.Rows;
                 IRow row = rows.NextRow();
                 ListDictionary cols = new ListDictionary();
-                for (int i = 0; i < strArray.Length; i++)
+                for (int i = 0; i < fieldnames.Length; i++)
                 {
-                    iGCol col = grid.Cols.Add(strArray[i], strArray[i]);
+                    iGCol col = grid.Cols.Add(fieldnames[i], fieldnames[i]);
                     // Primary flag is the only editable column; it gets a drop-down of flag
                     // descriptions below.
-                    if (strArray[i] != "PrimaryFlag")
+                    if (fieldnames[i] != "PrimaryFlag")
                     {
                         col.CellStyle.ReadOnly = iGBool.True;
                     }
                     // This field-index map is filled but not read in this method.
-                    cols.Add(strArray[i], table.FindField(strArray[i]));
+                    cols.Add(fieldnames[i], table.FindField(fieldnames[i]));
                 }
-                ListDictionary dictionary = this.mklutdict(dbfilename, "HObOSourceLUT");
-                ListDictionary dictionary2 = this.mklutdict(dbfilename, "HObOPrimaryLUT");
-                ListDictionary dictionary3 = this.mklutcolordict(dbfilename, "HObOPrimaryLUT");
-                Color black = new Color();
-                black = Color.Black;
-                iGDropDownList list2 = new iGDropDownList();
-                foreach (DictionaryEntry entry in dictionary2)
+                ListDictionary sourcelut = this.mklutdict(dbfilename, "HObOSourceLUT");
+                ListDictionary primarylut = this.mklutdict(dbfilename, "HObOPrimaryLUT");
+                ListDictionary primarycolors = this.mklutcolordict(dbfilename, "HObOPrimaryLUT");
+                Color rowcolor = Color.Black;
+                iGDropDownList flaglist = new iGDropDownList();
+                foreach (DictionaryEntry entry in primarylut)
                 {
-                    list2.Items.Add(entry.Value);
+                    flaglist.Items.Add(entry.Value);
                 }
                 grid.Cols["PrimaryFlag"].CellStyle.Type = iGCellType.DropDownList;
-                grid.Cols["PrimaryFlag"].CellStyle.DropDownControl = list2;
+                grid.Cols["PrimaryFlag"].CellStyle.DropDownControl = flaglist;
                 while (row != null)
                 {
-                    iGRow row2 = grid.Rows.Add();
-                    for (int j = 0; j < strArray.Length; j++)
+                    iGRow gridrow = grid.Rows.Add();
+                    for (int j = 0; j < fieldnames.Length; j++)
                     {
                         string key;
-                        if ((key = strArray[j]) != null)
+                        if ((key = fieldnames[j]) != null)
                         {
                             if (!(key == "DataSource"))
                             {
@@ -181,27 +180,27 @@ namespace HObO
                                 {
                                     // A stored code with no matching lookup row gives a null
                                     // description, and the cell is left empty.
-                                    row2.Cells[j].Value = dictionary2[row.get_Value(table.FindField(strArray[j])).ToString()];
+                                    gridrow.Cells[j].Value = primarylut[row.get_Value(table.FindField(fieldnames[j])).ToString()];
                                     // The colour is kept in a variable outside the row loop and
                                     // applied to every cell afterwards. This is why PrimaryFlag
                                     // must stay in the column list for each row to get its own
                                     // colour. A code with no lookup row is drawn in black.
-                                    object color = dictionary3[row.get_Value(table.FindField(strArray[j])).ToString()];
-                                    black = (color == null) ? Color.Black : (Color)color;
+                                    object color = primarycolors[row.get_Value(table.FindField(fieldnames[j])).ToString()];
+                                    rowcolor = (color == null) ? Color.Black : (Color)color;
                                     continue;
                                 }
                             }
                             else
                             {
-                                row2.Cells[j].Value = dictionary[row.get_Value(table.FindField(strArray[j])).ToString()];
+                                gridrow.Cells[j].Value = sourcelut[row.get_Value(table.FindField(fieldnames[j])).ToString()];
                                 continue;
                             }
                         }
-                        row2.Cells[j].Value = row.get_Value(table.FindField(strArray[j]));
+                        gridrow.Cells[j].Value = row.get_Value(table.FindField(fieldnames[j]));
                     }
-                    for (int k = 0; k < strArray.Length; k++)
+                    for (int k = 0; k < fieldnames.Length; k++)
                     {
-                        row2.Cells[k].ForeColor = black;
+                        gridrow.Cells[k].ForeColor = rowcolor;
                     }
                     row = rows.NextRow();
                 }
@@ -236,19 +235,19 @@ namespace HObO
                 selset.Search(null, false, out ICursor cursor);
                 IRow row = cursor.NextRow();
                 int fieldindex = row.Fields.FindField("WellID");
-                int num2 = row.Fields.FindField("CommonName");
+                int nameindex = row.Fields.FindField("CommonName");
                 string key = "";
                 SortedList list = new SortedList();
                 while (row != null)
                 {
-                    SiteObject obj2 = new SiteObject(row.get_Value(fieldindex).ToString(), row.get_Value(num2).ToString(), !usecommonname);
+                    SiteObject site = new SiteObject(row.get_Value(fieldindex).ToString(), row.get_Value(nameindex).ToString(), !usecommonname);
                     row = cursor.NextRow();
                     try
                     {
                         // A start position past the end of the name throws
                         // ArgumentOutOfRangeException. That exception is an ArgumentException, so
                         // it takes the same fallback as a duplicate key.
-                        list.Add(obj2.CommonName.Substring(sortcommonfrom - 1), obj2);
+                        list.Add(site.CommonName.Substring(sortcommonfrom - 1), site);
                     }
                     catch (ArgumentException)
                     {
@@ -257,8 +256,8 @@ namespace HObO
                             // The fallback key is the full name after 20 spaces, so it sorts ahead
                             // of the normal keys. If this key also collides, the well is left out
                             // of the list.
-                            key = "                    " + obj2.CommonName;
-                            list.Add(key, obj2);
+                            key = "                    " + site.CommonName;
+                            list.Add(key, site);
                         }
                         catch (ArgumentException)
                         {
@@ -284,15 +283,15 @@ namespace HObO
         /// </summary>
         public DataTable UpdateWLData(string dbfilename, SiteObject sitobj)
         {
-            string str = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
-            string[] strArray = str.Split(new char[] { ',' });
+            string fieldlist = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
+            string[] fieldnames = fieldlist.Split(new char[] { ',' });
             try
             {
                 DataRow row;
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 IQueryFilter filter = sitobj.GetQueryFilter();
                 ITableSort sort = new TableSort();
                 sort.Fields = "UID";
@@ -300,42 +299,42 @@ namespace HObO
                 sort.Table = table;
                 sort.Sort(null);
                 ICursor rows = sort.Rows;
-                IRow row2 = rows.NextRow();
-                DataTable table2 = this.mkwldatatable();
-                ListDictionary dictionary = this.mklutdict(dbfilename, "HObOSourceLUT");
-                ListDictionary dictionary2 = this.mklutdict(dbfilename, "HObOPrimaryLUT");
-                while (row2 != null)
+                IRow wlrow = rows.NextRow();
+                DataTable wldata = this.mkwldatatable();
+                ListDictionary sourcelut = this.mklutdict(dbfilename, "HObOSourceLUT");
+                ListDictionary primarylut = this.mklutdict(dbfilename, "HObOPrimaryLUT");
+                while (wlrow != null)
                 {
-                    row = table2.NewRow();
+                    row = wldata.NewRow();
                     // The cell index i assumes this field list has the same order as the columns
                     // built by mkwldatatable.
-                    for (int i = 0; i < strArray.Length; i++)
+                    for (int i = 0; i < fieldnames.Length; i++)
                     {
                         string key;
-                        if ((key = strArray[i]) != null)
+                        if ((key = fieldnames[i]) != null)
                         {
                             if (!(key == "DataSource"))
                             {
                                 if (key == "PrimaryFlag")
                                 {
-                                    row[i] = dictionary2[row2.get_Value(table.FindField(strArray[i])).ToString()];
+                                    row[i] = primarylut[wlrow.get_Value(table.FindField(fieldnames[i])).ToString()];
                                     continue;
                                 }
                             }
                             else
                             {
-                                row[i] = dictionary[row2.get_Value(table.FindField(strArray[i])).ToString()];
+                                row[i] = sourcelut[wlrow.get_Value(table.FindField(fieldnames[i])).ToString()];
                                 continue;
                             }
                         }
-                        row[i] = row2.get_Value(table.FindField(strArray[i]));
+                        row[i] = wlrow.get_Value(table.FindField(fieldnames[i]));
                     }
                     // Adding the row works even though the columns are read-only, because the
                     // values were set on a detached row.
-                    table2.Rows.Add(row);
-                    row2 = rows.NextRow();
+                    wldata.Rows.Add(row);
+                    wlrow = rows.NextRow();
                 }
-                return table2;
+                return wldata;
             }
             catch (Exception exception)
             {
@@ -350,15 +349,15 @@ namespace HObO
         /// </summary>
         public DataTable UpdateWLData(string dbfilename, SiteObject sitobj, string primeflag)
         {
-            string str = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
-            string[] strArray = str.Split(new char[] { ',' });
+            string fieldlist = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
+            string[] fieldnames = fieldlist.Split(new char[] { ',' });
             try
             {
                 DataRow row;
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 IQueryFilter filter = new QueryFilter();
                 // The site filter is replaced here by a plain WellID test, so any other condition
                 // from the site's own filter does not apply.
@@ -369,38 +368,38 @@ namespace HObO
                 sort.Table = table;
                 sort.Sort(null);
                 ICursor rows = sort.Rows;
-                IRow row2 = rows.NextRow();
-                DataTable table2 = this.mkwldatatable();
-                ListDictionary dictionary = this.mklutdict(dbfilename, "HObOSourceLUT");
-                ListDictionary dictionary2 = this.mklutdict(dbfilename, "HObOPrimaryLUT");
-                while (row2 != null)
+                IRow wlrow = rows.NextRow();
+                DataTable wldata = this.mkwldatatable();
+                ListDictionary sourcelut = this.mklutdict(dbfilename, "HObOSourceLUT");
+                ListDictionary primarylut = this.mklutdict(dbfilename, "HObOPrimaryLUT");
+                while (wlrow != null)
                 {
-                    row = table2.NewRow();
-                    for (int i = 0; i < strArray.Length; i++)
+                    row = wldata.NewRow();
+                    for (int i = 0; i < fieldnames.Length; i++)
                     {
                         string key;
-                        if ((key = strArray[i]) != null)
+                        if ((key = fieldnames[i]) != null)
                         {
                             if (!(key == "DataSource"))
                             {
                                 if (key == "PrimaryFlag")
                                 {
-                                    row[i] = dictionary2[row2.get_Value(table.FindField(strArray[i])).ToString()];
+                                    row[i] = primarylut[wlrow.get_Value(table.FindField(fieldnames[i])).ToString()];
                                     continue;
                                 }
                             }
                             else
                             {
-                                row[i] = dictionary[row2.get_Value(table.FindField(strArray[i])).ToString()];
+                                row[i] = sourcelut[wlrow.get_Value(table.FindField(fieldnames[i])).ToString()];
                                 continue;
                             }
                         }
-                        row[i] = row2.get_Value(table.FindField(strArray[i]));
+                        row[i] = wlrow.get_Value(table.FindField(fieldnames[i]));
                     }
-                    table2.Rows.Add(row);
-                    row2 = rows.NextRow();
+                    wldata.Rows.Add(row);
+                    wlrow = rows.NextRow();
                 }
-                return table2;
+                return wldata;
             }
             catch (Exception exception)
             {
@@ -415,15 +414,13 @@ namespace HObO
         /// </summary>
         private DataTable mkwldatatable()
         {
-            string str = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
-            string[] strArray = str.Split(new char[] { ',' });
+            string fieldlist = "UID,WellID,DateTime,WaterLevelDep,WaterLevelAlt,DataSource,SourceDateTime,PrimaryFlag,SecondaryFlag";
+            string[] fieldnames = fieldlist.Split(new char[] { ',' });
             DataTable table = new DataTable("Water-Levels");
             Type dataType = typeof(string);
-            for (int i = 0; i < strArray.Length; i++)
+            for (int i = 0; i < fieldnames.Length; i++)
             {
-                // num2 is always 0, so MaxLength is never set.
-                int num2 = 0;
-                switch (strArray[i])
+                switch (fieldnames[i])
                 {
                     case "UID":
                     case "WellID":
@@ -446,14 +443,10 @@ namespace HObO
                     default:
                         break;
                 }
-                DataColumn column = table.Columns.Add(strArray[i], dataType);
+                DataColumn column = table.Columns.Add(fieldnames[i], dataType);
                 // Columns are read-only so grid or chart bindings cannot edit the copies; changes
                 // go through the update methods instead.
                 column.ReadOnly = true;
-                if (num2 > 0)
-                {
-                    column.MaxLength = num2;
-                }
             }
             return table;
         }
@@ -468,8 +461,8 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOProp");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOProp");
                 IQueryFilter filter = new QueryFilter();
                 filter.WhereClause = "FlagID = 'MXD'";
                 ICursor cursor = table.Search(filter, false);
@@ -507,10 +500,10 @@ namespace HObO
                 {
                     IWorkspaceFactory factory = new AccessWorkspaceFactory();
                     IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                    IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                    IFeatureClass class2 = workspace2.OpenFeatureClass("HObOWells");
+                    IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                    IFeatureClass featureclass = featureworkspace.OpenFeatureClass("HObOWells");
                     IQueryFilter filter = sitobj.GetQueryFilter();
-                    IFeatureCursor cursor = class2.Search(filter, false);
+                    IFeatureCursor cursor = featureclass.Search(filter, false);
                     IFeature feature = cursor.NextFeature();
                     if (feature != null)
                     {
@@ -519,8 +512,8 @@ namespace HObO
                     }
                     factory = null;
                     workspace = null;
-                    workspace2 = null;
-                    class2 = null;
+                    featureworkspace = null;
+                    featureclass = null;
                     filter = null;
                     cursor = null;
                     feature = null;
@@ -552,11 +545,11 @@ namespace HObO
                 }
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                IFeatureClass class2 = workspace2.OpenFeatureClass("HObOWells");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                IFeatureClass featureclass = featureworkspace.OpenFeatureClass("HObOWells");
                 IQueryFilter filter = new QueryFilter();
                 filter.WhereClause = "WellID = '" + QuoteValue(sitobj.WellID) + "' And WellFlag = '" + QuoteValue(oldwellflag) + "'";
-                IFeatureCursor cursor = class2.Search(filter, false);
+                IFeatureCursor cursor = featureclass.Search(filter, false);
                 IFeature feature = cursor.NextFeature();
                 if (feature != null)
                 {
@@ -585,12 +578,12 @@ namespace HObO
                 {
                     IWorkspaceFactory factory = new AccessWorkspaceFactory();
                     IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                    IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
+                    IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
                     IWorkspaceEdit edit = (IWorkspaceEdit) workspace;
-                    IFeatureClass class2 = workspace2.OpenFeatureClass("HObOWells");
+                    IFeatureClass featureclass = featureworkspace.OpenFeatureClass("HObOWells");
                     IQueryFilter filter = new QueryFilter();
                     filter.WhereClause = "WellID = '" + QuoteValue(wellid) + "'";
-                    IFeatureCursor cursor = class2.Search(filter, false);
+                    IFeatureCursor cursor = featureclass.Search(filter, false);
                     IFeature feature = cursor.NextFeature();
                     if (feature != null)
                     {
@@ -612,7 +605,7 @@ namespace HObO
                         feature.set_Value(feature.Fields.FindField("WellFlag"), this.GetWellString(dbfilename, wellstatus));
                         feature.Store();
                     }
-                    ITable commenttable = workspace2.OpenTable("HObOWellComments");
+                    ITable commenttable = featureworkspace.OpenTable("HObOWellComments");
                     // The comments are rewritten even when no well row matched the ID.
                     this.UpdateComments(commenttable, wellid, wellcomment.Text);
                     return true;
@@ -635,8 +628,8 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(currentdb, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable commenttable = workspace2.OpenTable("HObOWLComments");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable commenttable = featureworkspace.OpenTable("HObOWLComments");
                 return this.UpdateComments(commenttable, wluid, comment);
             }
             catch (Exception exception)
@@ -652,8 +645,8 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(currentdb, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable commenttable = workspace2.OpenTable("HObOWLComments");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable commenttable = featureworkspace.OpenTable("HObOWLComments");
                 return this.populatecomments(commenttable, wluid, txtbx);
             }
             catch (Exception exception)
@@ -687,24 +680,24 @@ namespace HObO
                 {
                     return true;
                 }
-                string[] strArray = comment.Split(new char[] { '\n' });
+                string[] lines = comment.Split(new char[] { '\n' });
                 int fieldindex = comtable.FindField("ID");
-                int num2 = comtable.FindField("Line");
-                int num3 = comtable.FindField("Comment");
-                int num4 = 0;
-                for (int i = 0; i < strArray.Length; i++)
+                int lineindex = comtable.FindField("Line");
+                int commentindex = comtable.FindField("Comment");
+                int linenumber = 0;
+                for (int i = 0; i < lines.Length; i++)
                 {
-                    ArrayList list = this.splitCommentUp(strArray[i]);
-                    foreach (object obj2 in list)
+                    ArrayList list = this.splitCommentUp(lines[i]);
+                    foreach (object chunk in list)
                     {
                         row = comtable.CreateRow();
                         row.set_Value(fieldindex, id);
                         // Line is an integer field; the string is converted on store. Numbering
                         // runs across all text lines, so reading back sorted by Line gives the
                         // original order.
-                        row.set_Value(num2, num4.ToString());
-                        num4++;
-                        row.set_Value(num3, obj2.ToString());
+                        row.set_Value(lineindex, linenumber.ToString());
+                        linenumber++;
+                        row.set_Value(commentindex, chunk.ToString());
                         row.Store();
                     }
                 }
@@ -726,9 +719,9 @@ namespace HObO
             ArrayList list = new ArrayList();
             if (commentString.IndexOf("\n") >= 0)
             {
-                string[] strArray = commentString.Split(new char[] { '\n' });
+                string[] lines = commentString.Split(new char[] { '\n' });
                 // Any newline left inside the string is turned into a space before wrapping.
-                commentString = string.Join(" ", strArray);
+                commentString = string.Join(" ", lines);
             }
             if (commentString.Length <= 80)
             {
@@ -736,27 +729,27 @@ namespace HObO
                 list.TrimToSize();
                 return list;
             }
-            string[] strArray2 = commentString.Split(new char[] { ' ' });
+            string[] words = commentString.Split(new char[] { ' ' });
             int startIndex = 0;
             int i = 1;
-            while (startIndex < strArray2.Length)
+            while (startIndex < words.Length)
             {
                 // Grows the chunk one word at a time while the joined text is under 80 characters.
                 // For example, words of 30, 30 and 30 letters join to 61 characters with two words
                 // and 92 with three, so the loop stops at i = 3.
-                while ((string.Join(" ", strArray2, startIndex, i).Length < 80) && ((startIndex + i) < strArray2.Length))
+                while ((string.Join(" ", words, startIndex, i).Length < 80) && ((startIndex + i) < words.Length))
                 {
                     i++;
                 }
                 // Steps back one word when the last word pushed the chunk to 80 or more, so the
                 // 30-30-30 case stores 61 characters, then 30.
-                if ((string.Join(" ", strArray2, startIndex, i).Length >= 80) && (i > 1))
+                if ((string.Join(" ", words, startIndex, i).Length >= 80) && (i > 1))
                 {
                     // When a chunk is a single word, that word is kept even if it is longer than
                     // 80, so the loop always moves forward.
                     i--;
                 }
-                list.Add(string.Join(" ", strArray2, startIndex, i));
+                list.Add(string.Join(" ", words, startIndex, i));
                 startIndex += i;
                 i = 1;
             }
@@ -779,30 +772,30 @@ namespace HObO
                 ListDictionary dictionary = this.mklutdict(dbfilename, "HObOPrimaryLUT");
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 IQueryFilter filter = new QueryFilter();
                 filter.WhereClause = "UID = '" + QuoteValue(wlUID) + "'";
                 ICursor cursor = table.Search(filter, false);
                 IRow row = cursor.NextRow();
                 // A UID with no reading leaves row null, which throws here, and the method returns
                 // false.
-                string str = row.get_Value(row.Fields.FindField("PrimaryFlag")).ToString();
+                string primaryflag = row.get_Value(row.Fields.FindField("PrimaryFlag")).ToString();
                 cbolist.Items.Clear();
-                int num = -1;
-                int num2 = 0;
+                int selected = -1;
+                int index = 0;
                 foreach (DictionaryEntry entry in dictionary)
                 {
-                    if (entry.Key.ToString() == str)
+                    if (entry.Key.ToString() == primaryflag)
                     {
-                        num = num2;
+                        selected = index;
                     }
-                    num2++;
+                    index++;
                     cbolist.Items.Add(entry.Value);
                 }
                 // The index stays -1 when the stored code is not in the lookup, which leaves the
                 // combo with no selection.
-                cbolist.SelectedIndex = num;
+                cbolist.SelectedIndex = selected;
                 return true;
             }
             catch (Exception exception)
@@ -823,8 +816,8 @@ namespace HObO
                 ListDictionary dictionary = this.mklutdict(dbfilename, "HObOPrimaryLUT");
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 cbolist.Items.Clear();
                 foreach (DictionaryEntry entry in dictionary)
                 {
@@ -911,23 +904,23 @@ namespace HObO
         {
             try
             {
-                string str = "";
+                string flags = "";
                 ListDictionary dictionary = this.mkrevlutdict(dbfilename, "HObOSecondaryLUT");
                 for (int i = 0; i < lstbox.CheckedItems.Count; i++)
                 {
-                    if (str.Length == 0)
+                    if (flags.Length == 0)
                     {
                         if (dictionary.Contains(lstbox.CheckedItems[i].ToString()))
                         {
-                            str = dictionary[lstbox.CheckedItems[i].ToString()].ToString();
+                            flags = dictionary[lstbox.CheckedItems[i].ToString()].ToString();
                         }
                     }
                     else if (dictionary.Contains(lstbox.CheckedItems[i].ToString()))
                     {
-                        str = str + "," + dictionary[lstbox.CheckedItems[i].ToString()].ToString();
+                        flags = flags + "," + dictionary[lstbox.CheckedItems[i].ToString()].ToString();
                     }
                 }
-                return str;
+                return flags;
             }
             catch (Exception exception)
             {
@@ -946,8 +939,8 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 IQueryFilter filter = new QueryFilter();
                 filter.WhereClause = "UID = '" + QuoteValue(wlUID) + "'";
                 ICursor cursor = table.Search(filter, false);
@@ -974,8 +967,8 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 ICursor cursor = table.Search(wlqueryfilter, false);
                 IRow row = cursor.NextRow();
                 while (row != null)
@@ -1003,16 +996,16 @@ namespace HObO
             try
             {
                 ListDictionary dictionary = this.mkrevlutdict(dbfilename, "HObOPrimaryLUT");
-                string str = dictionary[primFlagDiscrip].ToString();
+                string primflag = dictionary[primFlagDiscrip].ToString();
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 IQueryFilter filter = new QueryFilter();
                 filter.WhereClause = "UID = '" + QuoteValue(wlUID) + "'";
                 ICursor cursor = table.Search(filter, false);
                 IRow row = cursor.NextRow();
-                row.set_Value(row.Fields.FindField("PrimaryFlag"), str);
+                row.set_Value(row.Fields.FindField("PrimaryFlag"), primflag);
                 row.Store();
                 return true;
             }
@@ -1038,26 +1031,26 @@ namespace HObO
                 ListDictionary dictionary = this.mklutdict(dbfilename, "HObOSecondaryLUT");
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWL");
                 IQueryFilter filter = new QueryFilter();
                 filter.WhereClause = "UID = '" + QuoteValue(wlUID) + "'";
                 ICursor cursor = table.Search(filter, false);
                 IRow row = cursor.NextRow();
-                string str = row.get_Value(row.Fields.FindField("SecondaryFlag")).ToString();
+                string secondflags = row.get_Value(row.Fields.FindField("SecondaryFlag")).ToString();
                 // An empty stored value splits to one empty code, which matches no lookup entry.
-                string[] strArray = str.Split(new char[] { ',' });
-                ListDictionary dictionary2 = new ListDictionary();
-                for (int i = 0; i < strArray.Length; i++)
+                string[] codes = secondflags.Split(new char[] { ',' });
+                ListDictionary checkedcodes = new ListDictionary();
+                for (int i = 0; i < codes.Length; i++)
                 {
                     // A code repeated in the stored value makes Add throw, and the method then
                     // returns false.
-                    dictionary2.Add(strArray[i], "check");
+                    checkedcodes.Add(codes[i], "check");
                 }
                 lstbox.Items.Clear();
                 foreach (DictionaryEntry entry in dictionary)
                 {
-                    lstbox.Items.Add(entry.Value.ToString(), dictionary2.Contains(entry.Key));
+                    lstbox.Items.Add(entry.Value.ToString(), checkedcodes.Contains(entry.Key));
                 }
                 return true;
             }
@@ -1101,48 +1094,48 @@ namespace HObO
                 }
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                IFeatureClass class2 = workspace2.OpenFeatureClass("HObOWells");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                IFeatureClass featureclass = featureworkspace.OpenFeatureClass("HObOWells");
                 ListDictionary dictionary = this.mklutdict(dbfilename, "HObOSourceLUT");
                 IQueryFilter filter = sitobj.GetQueryFilter();
-                IFeatureCursor cursor = class2.Search(filter, false);
+                IFeatureCursor cursor = featureclass.Search(filter, false);
                 IFeature feature = cursor.NextFeature();
                 if (feature != null)
                 {
-                    txtlsalt.Text = feature.get_Value(class2.FindField("LSAltitude")).ToString();
-                    txttop.Text = feature.get_Value(class2.FindField("TopOfPerf")).ToString();
-                    txtbop.Text = feature.get_Value(class2.FindField("BottomOfPerf")).ToString();
+                    txtlsalt.Text = feature.get_Value(featureclass.FindField("LSAltitude")).ToString();
+                    txttop.Text = feature.get_Value(featureclass.FindField("TopOfPerf")).ToString();
+                    txtbop.Text = feature.get_Value(featureclass.FindField("BottomOfPerf")).ToString();
                     // A DataSource code missing from the source lookup gives null here, and
                     // ToString throws.
-                    txtdatasource.Text = dictionary[feature.get_Value(class2.FindField("DataSource")).ToString()].ToString();
-                    txtdatadate.Text = feature.get_Value(class2.FindField("SourceDateTime")).ToString();
+                    txtdatasource.Text = dictionary[feature.get_Value(featureclass.FindField("DataSource")).ToString()].ToString();
+                    txtdatadate.Text = feature.get_Value(featureclass.FindField("SourceDateTime")).ToString();
                 }
                 wellstatus.Items.Clear();
-                ITable commenttable = workspace2.OpenTable("HObOWellsLUT");
-                ICursor cursor2 = commenttable.Search(null, false);
-                IRow row = cursor2.NextRow();
-                int fieldindex = commenttable.FindField("Description");
+                ITable wellslut = featureworkspace.OpenTable("HObOWellsLUT");
+                ICursor lutcursor = wellslut.Search(null, false);
+                IRow row = lutcursor.NextRow();
+                int fieldindex = wellslut.FindField("Description");
                 while (row != null)
                 {
                     wellstatus.Items.Add(row.get_Value(fieldindex));
-                    row = cursor2.NextRow();
+                    row = lutcursor.NextRow();
                 }
                 // This reuses the site filter object by replacing its where clause. It also needs
                 // the well found above: with no well, feature is null and this throws.
-                filter.WhereClause = "FlagID = '" + QuoteValue(feature.get_Value(class2.FindField("WellFlag")).ToString()) + "'";
-                cursor2 = commenttable.Search(filter, false);
-                row = cursor2.NextRow();
+                filter.WhereClause = "FlagID = '" + QuoteValue(feature.get_Value(featureclass.FindField("WellFlag")).ToString()) + "'";
+                lutcursor = wellslut.Search(filter, false);
+                row = lutcursor.NextRow();
                 if (row != null)
                 {
                     // Selects by OID minus 1. This assumes the lookup's OIDs start at 1 with no
                     // gaps, in the same order as the rows listed above. A recreated table keeps
                     // that order, because Update_LUT_from_Grid writes the rows in grid order.
-                    int index = (int)row.get_Value(commenttable.FindField("OID"));
+                    int index = (int)row.get_Value(wellslut.FindField("OID"));
                     index--;
                     wellstatus.SelectedIndex = index;
                 }
-                ITable table2 = workspace2.OpenTable("HObOWellComments");
-                this.populatecomments(table2, sitobj.WellID, comments);
+                ITable commenttable = featureworkspace.OpenTable("HObOWellComments");
+                this.populatecomments(commenttable, sitobj.WellID, comments);
                 return true;
             }
             catch (Exception exception)
@@ -1163,13 +1156,12 @@ namespace HObO
                 txtbx.Text = "";
                 QueryFilter filter = new QueryFilter();
                 filter.WhereClause = "ID = '" + QuoteValue(id) + "'";
-                TableSort sort = new TableSort();
+                ITableSort sort = new TableSort();
                 sort.Fields = "ID,Line";
                 sort.QueryFilter = filter;
-                ITableSort sort2 = sort;
                 sort.Table = commenttable;
-                sort2.Sort(null);
-                ICursor rows = sort2.Rows;
+                sort.Sort(null);
+                ICursor rows = sort.Rows;
                 for (IRow row = rows.NextRow(); row != null; row = rows.NextRow())
                 {
                     txtbx.Text = txtbx.Text + row.get_Value(row.Fields.FindField("Comment")).ToString() + " ";
@@ -1214,16 +1206,15 @@ namespace HObO
                 ListDictionary dictionary = new ListDictionary();
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable(lutname);
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable(lutname);
                 ICursor cursor = table.Search(null, false);
                 for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                 {
-                    Color color = new Color();
-                    int num = (int)row.get_Value(table.FindField("Red"));
-                    int num2 = (int)row.get_Value(table.FindField("Green"));
-                    int num3 = (int)row.get_Value(table.FindField("Blue"));
-                    color = Color.FromArgb(num, num2, num3);
+                    int red = (int)row.get_Value(table.FindField("Red"));
+                    int green = (int)row.get_Value(table.FindField("Green"));
+                    int blue = (int)row.get_Value(table.FindField("Blue"));
+                    Color color = Color.FromArgb(red, green, blue);
                     dictionary.Add(row.get_Value(table.FindField("FlagID")).ToString(), color);
                 }
                 return dictionary;
@@ -1246,8 +1237,8 @@ namespace HObO
                 ListDictionary dictionary = new ListDictionary();
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable(lutname);
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable(lutname);
                 ICursor cursor = table.Search(null, false);
                 for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                 {
@@ -1272,8 +1263,8 @@ namespace HObO
                 cbox.Items.Clear();
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(currentdb, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObOWellsLUT");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOWellsLUT");
                 ICursor cursor = table.Search(null, false);
                 for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                 {
@@ -1298,8 +1289,8 @@ namespace HObO
                 ListDictionary dictionary = new ListDictionary();
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable(lutname);
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable(lutname);
                 ICursor cursor = table.Search(null, false);
                 for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                 {
@@ -1330,21 +1321,21 @@ namespace HObO
                 }
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                IFeatureClass class2 = workspace2.OpenFeatureClass("HObOWells");
-                IFeatureCursor cursor = class2.Search(null, false);
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                IFeatureClass featureclass = featureworkspace.OpenFeatureClass("HObOWells");
+                IFeatureCursor cursor = featureclass.Search(null, false);
                 IFeature feature = cursor.NextFeature();
-                int index = class2.FindField("WellID");
-                int num2 = class2.FindField("CommonName");
+                int idindex = featureclass.FindField("WellID");
+                int nameindex = featureclass.FindField("CommonName");
                 SortedList list = new SortedList();
                 while (feature != null)
                 {
-                    SiteObject item = new SiteObject(feature.get_Value(index).ToString(), feature.get_Value(num2).ToString(), true);
+                    SiteObject item = new SiteObject(feature.get_Value(idindex).ToString(), feature.get_Value(nameindex).ToString(), true);
                     idcbx.Items.Add(item);
-                    SiteObject obj2 = new SiteObject(feature.get_Value(index).ToString(), feature.get_Value(num2).ToString(), false);
+                    SiteObject namesite = new SiteObject(feature.get_Value(idindex).ToString(), feature.get_Value(nameindex).ToString(), false);
                     try
                     {
-                        list.Add(obj2.CommonName.Substring(sortcommonfrom - 1), obj2);
+                        list.Add(namesite.CommonName.Substring(sortcommonfrom - 1), namesite);
                     }
                     catch (ArgumentException)
                     {
@@ -1355,7 +1346,7 @@ namespace HObO
                             // 1123".
                             // A name shorter than the start position gives an empty key, so
                             // the well sorts by its WellID alone.
-                            list.Add(obj2.CommonName.PadRight(sortcommonfrom - 1).Substring(sortcommonfrom - 1).Trim() + obj2.WellID, obj2);
+                            list.Add(namesite.CommonName.PadRight(sortcommonfrom - 1).Substring(sortcommonfrom - 1).Trim() + namesite.WellID, namesite);
                         }
                         catch (ArgumentException)
                         {
@@ -1388,61 +1379,61 @@ namespace HObO
                 int rowCount = tmpwltable.RowCount(null);
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable("HObONWISWWLs");
-                ITable table2 = workspace2.OpenTable("HObOWL");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable nwiswltable = featureworkspace.OpenTable("HObONWISWWLs");
+                ITable wltable = featureworkspace.OpenTable("HObOWL");
                 int fieldindex = tmpwltable.FindField("UID");
                 ICursor cursor = tmpwltable.Search(null, false);
                 IRow row = cursor.NextRow();
                 for (int i = 1; row != null; i++)
                 {
-                    IRow row4;
+                    IRow archiverow;
                     infoform.infotext("Updating water level data with NWIS data (" + i.ToString() + " of " + rowCount.ToString() + ")");
                     QueryFilter filter = new QueryFilter();
                     filter.WhereClause = "UID = '" + QuoteValue(row.get_Value(fieldindex).ToString()) + "'";
-                    ICursor cursor2 = table.Search(filter, false);
+                    ICursor cursor2 = nwiswltable.Search(filter, false);
                     IRow row2 = cursor2.NextRow();
                     if (row2 == null)
                     {
                         // Existing archive rows are never updated; only unseen UIDs are inserted.
-                        row4 = table.CreateRow();
-                        this.copywlrows(row, row4);
-                        row4.Store();
+                        archiverow = nwiswltable.CreateRow();
+                        this.copywlrows(row, archiverow);
+                        archiverow.Store();
                     }
-                    row4 = null;
+                    archiverow = null;
                     row2 = null;
                     cursor2 = null;
                     // The collection forces release of the previous COM cursor before the next
                     // search on the same file.
                     GC.Collect();
-                    cursor2 = table2.Search(filter, false);
-                    IRow row5 = cursor2.NextRow();
-                    if (row5 == null)
+                    cursor2 = wltable.Search(filter, false);
+                    IRow wlrow = cursor2.NextRow();
+                    if (wlrow == null)
                     {
-                        row5 = table2.CreateRow();
-                        this.copynewwls(row, row5);
-                        row5.Store();
+                        wlrow = wltable.CreateRow();
+                        this.copynewwls(row, wlrow);
+                        wlrow.Store();
                     }
                     else
                     {
-                        bool flag = false;
+                        bool matched = false;
                         // The candidate row is created before comparing and then deleted if it
                         // matches. This lets areHObOWLsame read both rows through the same field
                         // names.
-                        row2 = table2.CreateRow();
+                        row2 = wltable.CreateRow();
                         this.copynewwls(row, row2, "CHK");
-                        while (row5 != null)
+                        while (wlrow != null)
                         {
                             // Equality is exact Equals on the boxed values, so a null against a
                             // number, or two doubles that differ slightly, count as different.
-                            if (this.areHObOWLsame(row5, row2))
+                            if (this.areHObOWLsame(wlrow, row2))
                             {
-                                flag = true;
+                                matched = true;
                                 break;
                             }
-                            row5 = cursor2.NextRow();
+                            wlrow = cursor2.NextRow();
                         }
-                        if (flag)
+                        if (matched)
                         {
                             row2.Delete();
                         }
@@ -1452,8 +1443,8 @@ namespace HObO
                         }
                     }
                     filter = null;
-                    row4 = null;
-                    row5 = null;
+                    archiverow = null;
+                    wlrow = null;
                     cursor2 = null;
                     row2 = null;
                     GC.Collect();
@@ -1479,11 +1470,11 @@ namespace HObO
             {
                 // Field names shared by the temporary table and HObONWISWWLs; both come from
                 // mkNWISWLFields.
-                string str = "UID,WellID,DateTime,WLDepth,WLALT,WLStat,DataSource,SourceDateTime";
-                string[] strArray = str.Split(new char[] { ',' });
-                for (int i = 0; i < strArray.Length; i++)
+                string fieldlist = "UID,WellID,DateTime,WLDepth,WLALT,WLStat,DataSource,SourceDateTime";
+                string[] fieldnames = fieldlist.Split(new char[] { ',' });
+                for (int i = 0; i < fieldnames.Length; i++)
                 {
-                    newrow.set_Value(newrow.Fields.FindField(strArray[i]), oldrow.get_Value(oldrow.Fields.FindField(strArray[i])));
+                    newrow.set_Value(newrow.Fields.FindField(fieldnames[i]), oldrow.get_Value(oldrow.Fields.FindField(fieldnames[i])));
                 }
                 return true;
             }
@@ -1501,11 +1492,11 @@ namespace HObO
         {
             try
             {
-                string str = "WLDepth,WLALT,WLStat";
-                string[] strArray = str.Split(new char[] { ',' });
-                for (int i = 0; i < strArray.Length; i++)
+                string fieldlist = "WLDepth,WLALT,WLStat";
+                string[] fieldnames = fieldlist.Split(new char[] { ',' });
+                for (int i = 0; i < fieldnames.Length; i++)
                 {
-                    if (!newrow.get_Value(newrow.Fields.FindField(strArray[i])).Equals(oldrow.get_Value(oldrow.Fields.FindField(strArray[i]))))
+                    if (!newrow.get_Value(newrow.Fields.FindField(fieldnames[i])).Equals(oldrow.get_Value(oldrow.Fields.FindField(fieldnames[i]))))
                     {
                         return false;
                     }
@@ -1523,11 +1514,11 @@ namespace HObO
         {
             try
             {
-                string str = "WaterLevelDep,WaterLevelAlt";
-                string[] strArray = str.Split(new char[] { ',' });
-                for (int i = 0; i < strArray.Length; i++)
+                string fieldlist = "WaterLevelDep,WaterLevelAlt";
+                string[] fieldnames = fieldlist.Split(new char[] { ',' });
+                for (int i = 0; i < fieldnames.Length; i++)
                 {
-                    if (!newrow.get_Value(newrow.Fields.FindField(strArray[i])).Equals(HObOrow.get_Value(HObOrow.Fields.FindField(strArray[i]))))
+                    if (!newrow.get_Value(newrow.Fields.FindField(fieldnames[i])).Equals(HObOrow.get_Value(HObOrow.Fields.FindField(fieldnames[i]))))
                     {
                         return false;
                     }
@@ -1556,8 +1547,8 @@ namespace HObO
                 hoborow.set_Value(hoborow.Fields.FindField("WaterLevelAlt"), nwisrow.get_Value(nwisrow.Fields.FindField("WLALT")));
                 hoborow.set_Value(hoborow.Fields.FindField("DataSource"), nwisrow.get_Value(nwisrow.Fields.FindField("DataSource")));
                 hoborow.set_Value(hoborow.Fields.FindField("SourceDateTime"), nwisrow.get_Value(nwisrow.Fields.FindField("SourceDateTime")));
-                string str = nwisrow.get_Value(nwisrow.Fields.FindField("WLStat")).ToString();
-                if (str.Trim().Length == 0)
+                string wlstat = nwisrow.get_Value(nwisrow.Fields.FindField("WLStat")).ToString();
+                if (wlstat.Trim().Length == 0)
                 {
                     hoborow.set_Value(hoborow.Fields.FindField("PrimaryFlag"), "NEW");
                 }
@@ -1608,48 +1599,48 @@ namespace HObO
         {
             try
             {
-                int num = tmpSiteFC.FeatureCount(null);
+                int sitecount = tmpSiteFC.FeatureCount(null);
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                IFeatureClass class2 = workspace2.OpenFeatureClass("HObONWISWSites");
-                IFeatureClass class3 = workspace2.OpenFeatureClass("HObOWells");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                IFeatureClass nwissiteclass = featureworkspace.OpenFeatureClass("HObONWISWSites");
+                IFeatureClass wellclass = featureworkspace.OpenFeatureClass("HObOWells");
                 int fieldindex = tmpSiteFC.FindField("SiteID");
                 IFeatureCursor cursor = tmpSiteFC.Search(null, false);
                 int i = 1;
                 for (IFeature feature = cursor.NextFeature(); feature != null; feature = cursor.NextFeature())
                 {
-                    infoform.infotext("Updating site data with NWIS site " + i.ToString() + " of " + num.ToString());
+                    infoform.infotext("Updating site data with NWIS site " + i.ToString() + " of " + sitecount.ToString());
                     QueryFilter filter = new QueryFilter();
                     filter.WhereClause = "SiteID = '" + QuoteValue(feature.get_Value(fieldindex).ToString()) + "'";
-                    IFeatureCursor cursor2 = class2.Search(filter, false);
-                    IFeature feature2 = cursor2.NextFeature();
-                    if (feature2 == null)
+                    IFeatureCursor cursor2 = nwissiteclass.Search(filter, false);
+                    IFeature nwisfeature = cursor2.NextFeature();
+                    if (nwisfeature == null)
                     {
-                        feature2 = class2.CreateFeature();
-                        this.copysitefeatures(feature, feature2);
-                        feature2.Store();
+                        nwisfeature = nwissiteclass.CreateFeature();
+                        this.copysitefeatures(feature, nwisfeature);
+                        nwisfeature.Store();
                     }
-                    feature2 = null;
+                    nwisfeature = null;
                     cursor2 = null;
-                    feature2 = null;
+                    nwisfeature = null;
                     GC.Collect();
                     filter = new QueryFilter();
                     // The download's SiteID becomes the well's WellID, so both lookups use the
                     // same value.
                     filter.WhereClause = "WellID = '" + QuoteValue(feature.get_Value(fieldindex).ToString()) + "'";
-                    cursor2 = class3.Search(filter, false);
-                    IFeature feature3 = cursor2.NextFeature();
-                    if (feature3 == null)
+                    cursor2 = wellclass.Search(filter, false);
+                    IFeature wellfeature = cursor2.NextFeature();
+                    if (wellfeature == null)
                     {
-                        feature3 = class3.CreateFeature();
-                        this.copynewsites(feature, feature3);
-                        feature3.Store();
+                        wellfeature = wellclass.CreateFeature();
+                        this.copynewsites(feature, wellfeature);
+                        wellfeature.Store();
                     }
                     filter = null;
                     cursor2 = null;
-                    feature2 = null;
-                    feature3 = null;
+                    nwisfeature = null;
+                    wellfeature = null;
                     GC.Collect();
                     i++;
                 }
@@ -1675,11 +1666,11 @@ namespace HObO
         {
             try
             {
-                string str = "StationID,Lat,Long,DecLat,DecLong,LSAltitude,LSAltDatum,WellDepth,HoleDepth,WLCount,WLBegin,WLEnd";
-                string[] strArray = str.Split(new char[] { ',' });
-                for (int i = 0; i < strArray.Length; i++)
+                string fieldlist = "StationID,Lat,Long,DecLat,DecLong,LSAltitude,LSAltDatum,WellDepth,HoleDepth,WLCount,WLBegin,WLEnd";
+                string[] fieldnames = fieldlist.Split(new char[] { ',' });
+                for (int i = 0; i < fieldnames.Length; i++)
                 {
-                    if (newfeat.get_Value(newfeat.Fields.FindField(strArray[i])) != origfeat.get_Value(origfeat.Fields.FindField(strArray[i])))
+                    if (newfeat.get_Value(newfeat.Fields.FindField(fieldnames[i])) != origfeat.get_Value(origfeat.Fields.FindField(fieldnames[i])))
                     {
                         return false;
                     }
@@ -1697,12 +1688,12 @@ namespace HObO
         {
             try
             {
-                string str = "Agency,SiteID,StationID,Lat,Long,DecLat,DecLong,LSAltitude,LSAltDatum,WellDepth,HoleDepth,WLCount,WLBegin,WLEnd,DataSource,SourceDateTime";
-                string[] strArray = str.Split(new char[] { ',' });
+                string fieldlist = "Agency,SiteID,StationID,Lat,Long,DecLat,DecLong,LSAltitude,LSAltDatum,WellDepth,HoleDepth,WLCount,WLBegin,WLEnd,DataSource,SourceDateTime";
+                string[] fieldnames = fieldlist.Split(new char[] { ',' });
                 newfeat.Shape = oldfeat.ShapeCopy;
-                for (int i = 0; i < strArray.Length; i++)
+                for (int i = 0; i < fieldnames.Length; i++)
                 {
-                    newfeat.set_Value(newfeat.Fields.FindField(strArray[i]), oldfeat.get_Value(oldfeat.Fields.FindField(strArray[i])));
+                    newfeat.set_Value(newfeat.Fields.FindField(fieldnames[i]), oldfeat.get_Value(oldfeat.Fields.FindField(fieldnames[i])));
                 }
                 return true;
             }
@@ -1758,11 +1749,11 @@ namespace HObO
         {
             try
             {
-                string str = "CommonName,LSAltitude,TopOfPerf,BottomOfPerf";
-                string[] strArray = str.Split(new char[] { ',' });
-                for (int i = 0; i < strArray.Length; i++)
+                string fieldlist = "CommonName,LSAltitude,TopOfPerf,BottomOfPerf";
+                string[] fieldnames = fieldlist.Split(new char[] { ',' });
+                for (int i = 0; i < fieldnames.Length; i++)
                 {
-                    if (!newfeat.get_Value(newfeat.Fields.FindField(strArray[i])).Equals(origfeat.get_Value(origfeat.Fields.FindField(strArray[i]))))
+                    if (!newfeat.get_Value(newfeat.Fields.FindField(fieldnames[i])).Equals(origfeat.get_Value(origfeat.Fields.FindField(fieldnames[i]))))
                     {
                         return false;
                     }
@@ -1841,7 +1832,7 @@ namespace HObO
             IWorkspaceFactory factory = new AccessWorkspaceFactory();
             workspace = factory.OpenFromFile(dbfilename, 0);
             IEnumDatasetName names = workspace.get_DatasetNames(esriDatasetType.esriDTAny);
-            int num = 0;
+            int found = 0;
             for (IDatasetName name = names.Next(); name != null; name = names.Next())
             {
                 switch (name.Name)
@@ -1859,11 +1850,11 @@ namespace HObO
                     case "HObOWellsLUT":
                     case "HObOWL":
                     case "HObOWLComments":
-                        num++;
+                        found++;
                         break;
                 }
             }
-            if (num == 13)
+            if (found == 13)
             {
                 return true;
             }
@@ -1874,8 +1865,8 @@ namespace HObO
         {
             IWorkspaceFactory factory = new AccessWorkspaceFactory();
             IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-            IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-            return workspace2.OpenFeatureClass("HObOStudyArea");
+            IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+            return featureworkspace.OpenFeatureClass("HObOStudyArea");
         }
 
         /// <summary>
@@ -1896,44 +1887,44 @@ namespace HObO
                 propertySet.SetProperty("DATABASE", dbfilename);
                 factory.Create(info.DirectoryName, info.Name, propertySet, 0);
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
                 IFields fields = this.mkHObOWellFields();
-                IFeatureClass class2 = workspace2.CreateFeatureClass("HObOWells", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+                IFeatureClass featureclass = featureworkspace.CreateFeatureClass("HObOWells", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
                 fields = this.mkNWISSiteFields();
-                class2 = workspace2.CreateFeatureClass("HObONWISWSites", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+                featureclass = featureworkspace.CreateFeatureClass("HObONWISWSites", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
                 fields = this.mkHObOFlagLUTFields();
                 // HObOProp gets the flag lookup fields, FlagID and Description, which is what
                 // SetMXD writes. It does not get the fields from mkHObOPropFields. Its Description
                 // holds a whole map document path, so it is 255 characters long.
                 ((IFieldEdit)fields.get_Field(fields.FindField("Description"))).Length = 255;
-                ITable table = workspace2.CreateTable("HObOProp", fields, null, null, "");
+                ITable table = featureworkspace.CreateTable("HObOProp", fields, null, null, "");
                 fields = this.mkHObOFlagLUTFields();
-                table = workspace2.CreateTable("HObOSecondaryLUT", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOSecondaryLUT", fields, null, null, "");
                 fields = this.mkHObOFlagLUTwColorFields();
-                table = workspace2.CreateTable("HObOWellsLUT", fields, null, null, "");
-                table = workspace2.CreateTable("HObOPrimaryLUT", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOWellsLUT", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOPrimaryLUT", fields, null, null, "");
                 fields = this.mkHObOSourceLUTFields();
-                table = workspace2.CreateTable("HObOSourceLUT", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOSourceLUT", fields, null, null, "");
                 fields = this.mkHObOWLFields();
-                table = workspace2.CreateTable("HObOWL", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOWL", fields, null, null, "");
                 fields = this.mkHObOCommentFields();
-                table = workspace2.CreateTable("HObOWLComments", fields, null, null, "");
-                table = workspace2.CreateTable("HObOWellComments", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOWLComments", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOWellComments", fields, null, null, "");
                 fields = this.mkNWISWLFields();
-                table = workspace2.CreateTable("HObONWISWWLs", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObONWISWWLs", fields, null, null, "");
                 fields = this.mkImportDefFields();
-                table = workspace2.CreateTable("HObOImportDef", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOImportDef", fields, null, null, "");
                 fields = this.mkObservDefFields();
-                table = workspace2.CreateTable("HObOObservationDef", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOObservationDef", fields, null, null, "");
                 fields = this.mkPrjInfoFields();
-                table = workspace2.CreateTable("HObOProjectionInfo", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOProjectionInfo", fields, null, null, "");
                 fields = this.mkDUPFields();
-                table = workspace2.CreateTable("HObOdups", fields, null, null, "");
+                table = featureworkspace.CreateTable("HObOdups", fields, null, null, "");
                 fields = this.mkHObOStudyAreaFields();
-                class2 = workspace2.CreateFeatureClass("HObOStudyArea", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+                featureclass = featureworkspace.CreateFeatureClass("HObOStudyArea", fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
                 // The copy result is not checked; a failure is shown in a message box, but the new
                 // database is still reported as created.
-                this.copyshapes(class2, fields, shapefilename);
+                this.copyshapes(featureclass, fields, shapefilename);
                 return true;
             }
             catch (Exception exception)
@@ -1974,61 +1965,61 @@ namespace HObO
                 lugrid.Cols.Clear();
                 lugrid.Cols.Add("Key", "Flag");
                 lugrid.Cols.Add("Value", "Description");
-                bool flag = false;
+                bool filled = false;
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
                 switch (lutype)
                 {
                     case HObOLUTableType.Wells:
                     {
                         lugrid.Cols.Add("Color", "Color");
-                        ITable table = workspace2.OpenTable("HObOWellsLUT");
+                        ITable table = featureworkspace.OpenTable("HObOWellsLUT");
                         ICursor cursor = table.Search(null, false);
                         for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                         {
-                            iGRow row2 = lugrid.Rows.Add();
-                            row2.Cells[0].Value = row.get_Value(row.Fields.FindField("FlagID"));
-                            row2.Cells[1].Value = row.get_Value(row.Fields.FindField("Description"));
-                            row2.Cells[2].BackColor = this.mkRGBColor(row.get_Value(row.Fields.FindField("Red")), row.get_Value(row.Fields.FindField("Green")), row.get_Value(row.Fields.FindField("Blue")));
+                            iGRow gridrow = lugrid.Rows.Add();
+                            gridrow.Cells[0].Value = row.get_Value(row.Fields.FindField("FlagID"));
+                            gridrow.Cells[1].Value = row.get_Value(row.Fields.FindField("Description"));
+                            gridrow.Cells[2].BackColor = this.mkRGBColor(row.get_Value(row.Fields.FindField("Red")), row.get_Value(row.Fields.FindField("Green")), row.get_Value(row.Fields.FindField("Blue")));
                         }
-                        flag = true;
+                        filled = true;
                         break;
                     }
                     case HObOLUTableType.Primary:
                     {
                         lugrid.Cols.Add("Color", "Color");
-                        ITable table2 = workspace2.OpenTable("HObOPrimaryLUT");
-                        ICursor cursor2 = table2.Search(null, false);
-                        for (IRow row3 = cursor2.NextRow(); row3 != null; row3 = cursor2.NextRow())
+                        ITable table = featureworkspace.OpenTable("HObOPrimaryLUT");
+                        ICursor cursor = table.Search(null, false);
+                        for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                         {
-                            iGRow row4 = lugrid.Rows.Add();
-                            row4.Cells[0].Value = row3.get_Value(row3.Fields.FindField("FlagID"));
-                            row4.Cells[1].Value = row3.get_Value(row3.Fields.FindField("Description"));
-                            row4.Cells[2].BackColor = this.mkRGBColor(row3.get_Value(row3.Fields.FindField("Red")), row3.get_Value(row3.Fields.FindField("Green")), row3.get_Value(row3.Fields.FindField("Blue")));
+                            iGRow gridrow = lugrid.Rows.Add();
+                            gridrow.Cells[0].Value = row.get_Value(row.Fields.FindField("FlagID"));
+                            gridrow.Cells[1].Value = row.get_Value(row.Fields.FindField("Description"));
+                            gridrow.Cells[2].BackColor = this.mkRGBColor(row.get_Value(row.Fields.FindField("Red")), row.get_Value(row.Fields.FindField("Green")), row.get_Value(row.Fields.FindField("Blue")));
                         }
-                        flag = true;
+                        filled = true;
                         break;
                     }
                     case HObOLUTableType.Secondary:
                     {
-                        ITable table3 = workspace2.OpenTable("HObOSecondaryLUT");
-                        ICursor cursor3 = table3.Search(null, false);
-                        for (IRow row5 = cursor3.NextRow(); row5 != null; row5 = cursor3.NextRow())
+                        ITable table = featureworkspace.OpenTable("HObOSecondaryLUT");
+                        ICursor cursor = table.Search(null, false);
+                        for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                         {
-                            iGRow row6 = lugrid.Rows.Add();
-                            row6.Cells[0].Value = row5.get_Value(row5.Fields.FindField("FlagID"));
-                            row6.Cells[1].Value = row5.get_Value(row5.Fields.FindField("Description"));
+                            iGRow gridrow = lugrid.Rows.Add();
+                            gridrow.Cells[0].Value = row.get_Value(row.Fields.FindField("FlagID"));
+                            gridrow.Cells[1].Value = row.get_Value(row.Fields.FindField("Description"));
                         }
-                        flag = true;
+                        filled = true;
                         break;
                     }
                     default:
-                        flag = false;
+                        filled = false;
                         break;
                 }
                 lugrid.Cols.AutoWidth();
-                return flag;
+                return filled;
             }
             catch (Exception exception)
             {
@@ -2047,7 +2038,7 @@ namespace HObO
         {
             try
             {
-                bool flag = false;
+                bool done = false;
                 for (int n = 0; n < lugrid.Rows.Count; n++)
                 {
                     if ((lugrid.Cells[n, 0].Value == null) || (lugrid.Cells[n, 1].Value == null)
@@ -2058,85 +2049,85 @@ namespace HObO
                 }
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
                 switch (lutype)
                 {
                     case HObOLUTableType.Wells:
                     {
-                        ITable tableclass = workspace2.OpenTable("HObOWellsLUT");
-                        IDataset dataset = (IDataset) tableclass;
+                        ITable table = featureworkspace.OpenTable("HObOWellsLUT");
+                        IDataset dataset = (IDataset) table;
                         if (dataset.CanDelete())
                         {
                             dataset.Delete();
                             IFields fields = this.mkHObOFlagLUTwColorFields();
-                            tableclass = workspace2.CreateTable("HObOWellsLUT", fields, null, null, "");
+                            table = featureworkspace.CreateTable("HObOWellsLUT", fields, null, null, "");
                             for (int i = 0; i < lugrid.Rows.Count; i++)
                             {
-                                IRow row = tableclass.CreateRow();
-                                row.set_Value(tableclass.FindField("FlagID"), lugrid.Cells[i, 0].Value.ToString());
-                                row.set_Value(tableclass.FindField("Description"), lugrid.Cells[i, 1].Value.ToString());
-                                row.set_Value(tableclass.FindField("Red"), (int)lugrid.Cells[i, 2].BackColor.R);
-                                row.set_Value(tableclass.FindField("Green"), (int)lugrid.Cells[i, 2].BackColor.G);
-                                row.set_Value(tableclass.FindField("Blue"), (int)lugrid.Cells[i, 2].BackColor.B);
+                                IRow row = table.CreateRow();
+                                row.set_Value(table.FindField("FlagID"), lugrid.Cells[i, 0].Value.ToString());
+                                row.set_Value(table.FindField("Description"), lugrid.Cells[i, 1].Value.ToString());
+                                row.set_Value(table.FindField("Red"), (int)lugrid.Cells[i, 2].BackColor.R);
+                                row.set_Value(table.FindField("Green"), (int)lugrid.Cells[i, 2].BackColor.G);
+                                row.set_Value(table.FindField("Blue"), (int)lugrid.Cells[i, 2].BackColor.B);
                                 row.Store();
                             }
-                            flag = true;
+                            done = true;
                             break;
                         }
                         return false;
                     }
                     case HObOLUTableType.Primary:
                     {
-                        ITable table = workspace2.OpenTable("HObOPrimaryLUT");
-                        IDataset dataset2 = (IDataset) table;
-                        if (dataset2.CanDelete())
+                        ITable table = featureworkspace.OpenTable("HObOPrimaryLUT");
+                        IDataset dataset = (IDataset) table;
+                        if (dataset.CanDelete())
                         {
-                            dataset2.Delete();
-                            IFields fields2 = this.mkHObOFlagLUTwColorFields();
-                            table = workspace2.CreateTable("HObOPrimaryLUT", fields2, null, null, "");
+                            dataset.Delete();
+                            IFields fields = this.mkHObOFlagLUTwColorFields();
+                            table = featureworkspace.CreateTable("HObOPrimaryLUT", fields, null, null, "");
                             for (int j = 0; j < lugrid.Rows.Count; j++)
                             {
-                                IRow row2 = table.CreateRow();
-                                row2.set_Value(table.FindField("FlagID"), lugrid.Cells[j, 0].Value.ToString());
-                                row2.set_Value(table.FindField("Description"), lugrid.Cells[j, 1].Value.ToString());
-                                row2.set_Value(table.FindField("Red"), (int)lugrid.Cells[j, 2].BackColor.R);
-                                row2.set_Value(table.FindField("Green"), (int)lugrid.Cells[j, 2].BackColor.G);
-                                row2.set_Value(table.FindField("Blue"), (int)lugrid.Cells[j, 2].BackColor.B);
-                                row2.Store();
+                                IRow row = table.CreateRow();
+                                row.set_Value(table.FindField("FlagID"), lugrid.Cells[j, 0].Value.ToString());
+                                row.set_Value(table.FindField("Description"), lugrid.Cells[j, 1].Value.ToString());
+                                row.set_Value(table.FindField("Red"), (int)lugrid.Cells[j, 2].BackColor.R);
+                                row.set_Value(table.FindField("Green"), (int)lugrid.Cells[j, 2].BackColor.G);
+                                row.set_Value(table.FindField("Blue"), (int)lugrid.Cells[j, 2].BackColor.B);
+                                row.Store();
                             }
-                            flag = true;
+                            done = true;
                             break;
                         }
                         return false;
                     }
                     case HObOLUTableType.Secondary:
                     {
-                        ITable table2 = workspace2.OpenTable("HObOSecondaryLUT");
-                        IDataset dataset3 = (IDataset) table2;
-                        if (!dataset3.CanDelete())
+                        ITable table = featureworkspace.OpenTable("HObOSecondaryLUT");
+                        IDataset dataset = (IDataset) table;
+                        if (!dataset.CanDelete())
                         {
                             return false;
                         }
-                        dataset3.Delete();
+                        dataset.Delete();
                         // The Secondary table is recreated with the colour fields, which are left
                         // unset.
-                        IFields fields3 = this.mkHObOFlagLUTwColorFields();
-                        ITable table3 = workspace2.CreateTable("HObOSecondaryLUT", fields3, null, null, "");
+                        IFields fields = this.mkHObOFlagLUTwColorFields();
+                        ITable newtable = featureworkspace.CreateTable("HObOSecondaryLUT", fields, null, null, "");
                         for (int k = 0; k < lugrid.Rows.Count; k++)
                         {
-                            IRow row3 = table3.CreateRow();
-                            row3.set_Value(table3.FindField("FlagID"), lugrid.Cells[k, 0].Value.ToString());
-                            row3.set_Value(table3.FindField("Description"), lugrid.Cells[k, 1].Value.ToString());
-                            row3.Store();
+                            IRow row = newtable.CreateRow();
+                            row.set_Value(newtable.FindField("FlagID"), lugrid.Cells[k, 0].Value.ToString());
+                            row.set_Value(newtable.FindField("Description"), lugrid.Cells[k, 1].Value.ToString());
+                            row.Store();
                         }
-                        flag = true;
+                        done = true;
                         break;
                     }
                     default:
-                        flag = false;
+                        done = false;
                         break;
                 }
-                return flag;
+                return done;
             }
             catch (Exception exception)
             {
@@ -2155,47 +2146,47 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable tableclass = workspace2.OpenTable("HObOSourceLUT");
-                IRow row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("FlagID"), "NWISW");
-                row.set_Value(tableclass.FindField("Description"), "NWISWeb data");
-                row.set_Value(tableclass.FindField("SourceWellID"), "SiteID");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOSourceLUT");
+                IRow row = table.CreateRow();
+                row.set_Value(table.FindField("FlagID"), "NWISW");
+                row.set_Value(table.FindField("Description"), "NWISWeb data");
+                row.set_Value(table.FindField("SourceWellID"), "SiteID");
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("FlagID"), "NWISR");
-                row.set_Value(tableclass.FindField("Description"), "NWIS data retrieval.");
-                row.set_Value(tableclass.FindField("SourceWellID"), "SiteID");
+                row = table.CreateRow();
+                row.set_Value(table.FindField("FlagID"), "NWISR");
+                row.set_Value(table.FindField("Description"), "NWIS data retrieval.");
+                row.set_Value(table.FindField("SourceWellID"), "SiteID");
                 row.Store();
-                tableclass = workspace2.OpenTable("HObOPrimaryLUT");
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("FlagID"), "NEW");
-                row.set_Value(tableclass.FindField("Description"), "New unflagged data.");
-                row.set_Value(tableclass.FindField("Red"), 0);
-                row.set_Value(tableclass.FindField("Green"), 0);
-                row.set_Value(tableclass.FindField("Blue"), 0);
+                table = featureworkspace.OpenTable("HObOPrimaryLUT");
+                row = table.CreateRow();
+                row.set_Value(table.FindField("FlagID"), "NEW");
+                row.set_Value(table.FindField("Description"), "New unflagged data.");
+                row.set_Value(table.FindField("Red"), 0);
+                row.set_Value(table.FindField("Green"), 0);
+                row.set_Value(table.FindField("Blue"), 0);
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("FlagID"), "NST");
-                row.set_Value(tableclass.FindField("Description"), "New unflagged data with a water-level status code set.");
-                row.set_Value(tableclass.FindField("Red"), 200);
-                row.set_Value(tableclass.FindField("Green"), 100);
-                row.set_Value(tableclass.FindField("Blue"), 100);
+                row = table.CreateRow();
+                row.set_Value(table.FindField("FlagID"), "NST");
+                row.set_Value(table.FindField("Description"), "New unflagged data with a water-level status code set.");
+                row.set_Value(table.FindField("Red"), 200);
+                row.set_Value(table.FindField("Green"), 100);
+                row.set_Value(table.FindField("Blue"), 100);
                 row.Store();
-                tableclass = workspace2.OpenTable("HObOWellsLUT");
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("FlagID"), "NEW");
-                row.set_Value(tableclass.FindField("Description"), "New site.");
-                row.set_Value(tableclass.FindField("Red"), 0);
-                row.set_Value(tableclass.FindField("Green"), 0);
-                row.set_Value(tableclass.FindField("Blue"), 0);
+                table = featureworkspace.OpenTable("HObOWellsLUT");
+                row = table.CreateRow();
+                row.set_Value(table.FindField("FlagID"), "NEW");
+                row.set_Value(table.FindField("Description"), "New site.");
+                row.set_Value(table.FindField("Red"), 0);
+                row.set_Value(table.FindField("Green"), 0);
+                row.set_Value(table.FindField("Blue"), 0);
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("FlagID"), "UNU");
-                row.set_Value(tableclass.FindField("Description"), "Unused site.");
-                row.set_Value(tableclass.FindField("Red"), 200);
-                row.set_Value(tableclass.FindField("Green"), 200);
-                row.set_Value(tableclass.FindField("Blue"), 200);
+                row = table.CreateRow();
+                row.set_Value(table.FindField("FlagID"), "UNU");
+                row.set_Value(table.FindField("Description"), "Unused site.");
+                row.set_Value(table.FindField("Red"), 200);
+                row.set_Value(table.FindField("Green"), 200);
+                row.set_Value(table.FindField("Blue"), 200);
                 row.Store();
                 return true;
             }
@@ -2216,43 +2207,43 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable tableclass = workspace2.OpenTable("HObOProjectionInfo");
-                IRow row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("ESRIConstant"), "esriSRProjCS_NAD1983UTM_11N");
-                row.set_Value(tableclass.FindField("Description"), "NAD 1983 UTM Zone 11N");
-                row.set_Value(tableclass.FindField("ESRIProjectedValue"), 26911);
-                row.set_Value(tableclass.FindField("ESRIGeographicValue"), 0);
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable("HObOProjectionInfo");
+                IRow row = table.CreateRow();
+                row.set_Value(table.FindField("ESRIConstant"), "esriSRProjCS_NAD1983UTM_11N");
+                row.set_Value(table.FindField("Description"), "NAD 1983 UTM Zone 11N");
+                row.set_Value(table.FindField("ESRIProjectedValue"), 26911);
+                row.set_Value(table.FindField("ESRIGeographicValue"), 0);
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("ESRIConstant"), "esriSRGeoCS_NAD1983");
-                row.set_Value(tableclass.FindField("Description"), "NAD 1983 Latitude/Longitude");
-                row.set_Value(tableclass.FindField("ESRIProjectedValue"), 0);
-                row.set_Value(tableclass.FindField("ESRIGeographicValue"), 4269);
+                row = table.CreateRow();
+                row.set_Value(table.FindField("ESRIConstant"), "esriSRGeoCS_NAD1983");
+                row.set_Value(table.FindField("Description"), "NAD 1983 Latitude/Longitude");
+                row.set_Value(table.FindField("ESRIProjectedValue"), 0);
+                row.set_Value(table.FindField("ESRIGeographicValue"), 4269);
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("ESRIConstant"), "esriSRProjCS_WGS1984UTM_11N");
-                row.set_Value(tableclass.FindField("Description"), "WGS 1984 UTM Zone 11N");
-                row.set_Value(tableclass.FindField("ESRIProjectedValue"), 32611);
-                row.set_Value(tableclass.FindField("ESRIGeographicValue"), 0);
+                row = table.CreateRow();
+                row.set_Value(table.FindField("ESRIConstant"), "esriSRProjCS_WGS1984UTM_11N");
+                row.set_Value(table.FindField("Description"), "WGS 1984 UTM Zone 11N");
+                row.set_Value(table.FindField("ESRIProjectedValue"), 32611);
+                row.set_Value(table.FindField("ESRIGeographicValue"), 0);
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("ESRIConstant"), "esriSRGeoCS_WGS1984");
-                row.set_Value(tableclass.FindField("Description"), "WGS 1984 Latitude/Longitude");
-                row.set_Value(tableclass.FindField("ESRIProjectedValue"), 0);
-                row.set_Value(tableclass.FindField("ESRIGeographicValue"), 4326);
+                row = table.CreateRow();
+                row.set_Value(table.FindField("ESRIConstant"), "esriSRGeoCS_WGS1984");
+                row.set_Value(table.FindField("Description"), "WGS 1984 Latitude/Longitude");
+                row.set_Value(table.FindField("ESRIProjectedValue"), 0);
+                row.set_Value(table.FindField("ESRIGeographicValue"), 4326);
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("ESRIConstant"), "esriSRProjCS_NAD1927UTM_11N");
-                row.set_Value(tableclass.FindField("Description"), "NAD 1927 UTM Zone 11N");
-                row.set_Value(tableclass.FindField("ESRIProjectedValue"), 26711);
-                row.set_Value(tableclass.FindField("ESRIGeographicValue"), 0);
+                row = table.CreateRow();
+                row.set_Value(table.FindField("ESRIConstant"), "esriSRProjCS_NAD1927UTM_11N");
+                row.set_Value(table.FindField("Description"), "NAD 1927 UTM Zone 11N");
+                row.set_Value(table.FindField("ESRIProjectedValue"), 26711);
+                row.set_Value(table.FindField("ESRIGeographicValue"), 0);
                 row.Store();
-                row = tableclass.CreateRow();
-                row.set_Value(tableclass.FindField("ESRIConstant"), "esriSRGeoCS_NAD1927");
-                row.set_Value(tableclass.FindField("Description"), "NAD 1927 Latitude/Longitude");
-                row.set_Value(tableclass.FindField("ESRIProjectedValue"), 0);
-                row.set_Value(tableclass.FindField("ESRIGeographicValue"), 4267);
+                row = table.CreateRow();
+                row.set_Value(table.FindField("ESRIConstant"), "esriSRGeoCS_NAD1927");
+                row.set_Value(table.FindField("Description"), "NAD 1927 Latitude/Longitude");
+                row.set_Value(table.FindField("ESRIProjectedValue"), 0);
+                row.set_Value(table.FindField("ESRIGeographicValue"), 4267);
                 row.Store();
                 return true;
             }
@@ -2280,13 +2271,13 @@ namespace HObO
                 return false;
             }
             IWorkspace workspace = factory.OpenFromFile(info.DirectoryName, 0);
-            IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-            IFeatureClass class2 = workspace2.OpenFeatureClass(info.Name);
-            if (class2 == null)
+            IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+            IFeatureClass featureclass = featureworkspace.OpenFeatureClass(info.Name);
+            if (featureclass == null)
             {
                 return false;
             }
-            if (class2.ShapeType == esriGeometryType.esriGeometryPolygon)
+            if (featureclass.ShapeType == esriGeometryType.esriGeometryPolygon)
             {
                 return true;
             }
@@ -2299,9 +2290,9 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
                 IFields fields = this.mkNWISWLFields();
-                return workspace2.CreateTable(this.TmpName(), fields, null, null, "");
+                return featureworkspace.CreateTable(this.TmpName(), fields, null, null, "");
             }
             catch (Exception exception)
             {
@@ -2316,9 +2307,9 @@ namespace HObO
             {
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
                 IFields fields = this.mkNWISSiteFields();
-                return workspace2.CreateFeatureClass(this.TmpName(), fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
+                return featureworkspace.CreateFeatureClass(this.TmpName(), fields, null, null, esriFeatureType.esriFTSimple, "Shape", "");
             }
             catch (Exception exception)
             {
@@ -2342,17 +2333,17 @@ namespace HObO
                 FileInfo info = new FileInfo(shapefilename);
                 IWorkspaceFactory factory = new ShapefileWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(info.DirectoryName, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                IFeatureClass class2 = workspace2.OpenFeatureClass(info.Name);
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                IFeatureClass shapeclass = featureworkspace.OpenFeatureClass(info.Name);
                 // Features are fetched by IDs 0 to count-1, which matches shapefile numbering from
                 // 0.
-                for (int i = 0; i < class2.FeatureCount(null); i++)
+                for (int i = 0; i < shapeclass.FeatureCount(null); i++)
                 {
-                    IFeature feature = class2.GetFeature(i);
-                    IFeature feature3 = otfc.CreateFeature();
+                    IFeature feature = shapeclass.GetFeature(i);
+                    IFeature newfeature = otfc.CreateFeature();
                     IGeometry shape = feature.ShapeCopy;
-                    feature3.Shape = shape;
-                    feature3.Store();
+                    newfeature.Shape = shape;
+                    newfeature.Store();
                 }
                 return true;
             }
@@ -2372,14 +2363,14 @@ namespace HObO
             // A new Random is seeded from the clock, so two calls in quick succession can return
             // the same name.
             Random random = new Random();
-            string[] strArray = new string[6];
-            strArray[0] = "TMP";
-            strArray[1] = this.TmpChar(random.Next(0x23));
-            strArray[2] = this.TmpChar(random.Next(0x23));
-            strArray[3] = this.TmpChar(random.Next(0x23));
-            strArray[4] = this.TmpChar(random.Next(0x23));
-            strArray[5] = this.TmpChar(random.Next(0x23));
-            return string.Concat(strArray);
+            string[] parts = new string[6];
+            parts[0] = "TMP";
+            parts[1] = this.TmpChar(random.Next(35));
+            parts[2] = this.TmpChar(random.Next(35));
+            parts[3] = this.TmpChar(random.Next(35));
+            parts[4] = this.TmpChar(random.Next(35));
+            parts[5] = this.TmpChar(random.Next(35));
+            return string.Concat(parts);
         }
 
         /// <summary>
@@ -2387,12 +2378,12 @@ namespace HObO
         /// </summary>
         private string TmpChar(int inum)
         {
-            if (inum >= 0x1a)
+            if (inum >= 26)
             {
-                inum -= 0x1a;
+                inum -= 26;
                 return inum.ToString();
             }
-            inum += 0x41;
+            inum += 'A';
             return ((char) inum).ToString();
         }
 
@@ -2414,32 +2405,32 @@ namespace HObO
                 {
                     if (frmMulti.UseCurrentWellFlag)
                     {
-                        foreach (SiteObject obj2 in frmMulti.WellList)
+                        foreach (SiteObject site in frmMulti.WellList)
                         {
-                            this.UpdateWellFlagValue(currentdb, obj2, frmMulti.NewWellFlag, frmMulti.CurrentWellFlag);
+                            this.UpdateWellFlagValue(currentdb, site, frmMulti.NewWellFlag, frmMulti.CurrentWellFlag);
                         }
                     }
                     else
                     {
-                        foreach (SiteObject obj3 in frmMulti.WellList)
+                        foreach (SiteObject site in frmMulti.WellList)
                         {
-                            this.UpdateWellFlagValue(currentdb, obj3, frmMulti.NewWellFlag);
+                            this.UpdateWellFlagValue(currentdb, site, frmMulti.NewWellFlag);
                         }
                     }
                 }
                 if (frmMulti.WLFlagged)
                 {
-                    string str = "";
+                    string wlflagclause = "";
                     if (frmMulti.UseCurrentWLFlag)
                     {
                         // Appended as an extra And clause after each well's WellID test.
-                        str = str + " And PrimaryFlag = '" + QuoteValue(frmMulti.CurrentPrimaryFlag) + "'";
+                        wlflagclause = wlflagclause + " And PrimaryFlag = '" + QuoteValue(frmMulti.CurrentPrimaryFlag) + "'";
                     }
                     IQueryFilter filter = new QueryFilter();
-                    foreach (SiteObject obj4 in frmMulti.WellList)
+                    foreach (SiteObject site in frmMulti.WellList)
                     {
                         filter = new QueryFilter();
-                        filter.WhereClause = "WellID = '" + QuoteValue(obj4.WellID) + "'" + str;
+                        filter.WhereClause = "WellID = '" + QuoteValue(site.WellID) + "'" + wlflagclause;
                         this.UpdateWLFlags(currentdb, frmMulti.NewPrimaryFlag, frmMulti.NewSecondaryFlag, filter);
                     }
                 }
@@ -2468,8 +2459,8 @@ namespace HObO
                 datagrid.Cols.Clear();
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                ITable table = workspace2.OpenTable(tablename);
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                ITable table = featureworkspace.OpenTable(tablename);
                 for (int i = 0; i < table.Fields.FieldCount; i++)
                 {
                     string name = table.Fields.get_Field(i).Name;
@@ -2480,11 +2471,10 @@ namespace HObO
                 ICursor cursor = table.Search(filter, false);
                 for (IRow row = cursor.NextRow(); row != null; row = cursor.NextRow())
                 {
-                    iGRow row2 = datagrid.Rows.Add();
+                    iGRow gridrow = datagrid.Rows.Add();
                     for (int j = 0; j < row.Fields.FieldCount; j++)
                     {
-                        string str = row.get_Value(j).ToString();
-                        row2.Cells[j].Value = str;
+                        gridrow.Cells[j].Value = row.get_Value(j).ToString();
                     }
                 }
                 datagrid.Cols.AutoWidth();
@@ -2514,32 +2504,31 @@ namespace HObO
                 }
                 IWorkspaceFactory factory = new AccessWorkspaceFactory();
                 IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
-                IFeatureWorkspace workspace2 = (IFeatureWorkspace) workspace;
-                IFeatureClass class2 = workspace2.OpenFeatureClass("HObOWells");
+                IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
+                IFeatureClass wellclass = featureworkspace.OpenFeatureClass("HObOWells");
                 IQueryFilter filter = sitobj.GetQueryFilter();
-                IFeatureCursor cursor = class2.Search(filter, false);
+                IFeatureCursor cursor = wellclass.Search(filter, false);
                 IFeature feature = cursor.NextFeature();
-                string key = feature.get_Value(feature.Fields.FindField("DataSource")).ToString();
-                ITable table2 = workspace2.OpenTable("HObOSourceLUT");
+                string datasource = feature.get_Value(feature.Fields.FindField("DataSource")).ToString();
+                ITable sourcelut = featureworkspace.OpenTable("HObOSourceLUT");
                 filter = new QueryFilter();
-                filter.WhereClause = "FlagID = '" + QuoteValue(key) + "'";
-                ICursor cursor2 = table2.Search(filter, false);
+                filter.WhereClause = "FlagID = '" + QuoteValue(datasource) + "'";
+                ICursor cursor2 = sourcelut.Search(filter, false);
                 IRow row = cursor2.NextRow();
-                string str2 = row.get_Value(row.Fields.FindField("SourceWellID")).ToString();
+                string idfield = row.get_Value(row.Fields.FindField("SourceWellID")).ToString();
                 filter = new QueryFilter();
                 // The field name is used unquoted from the lookup, so it must be a valid field
                 // name in that table.
-                filter.WhereClause = str2 + " = '" + QuoteValue(sitobj.WellID) + "'";
-                IFeatureClass class3 = workspace2.OpenFeatureClass("HObO" + key + "Sites");
-                IFeatureCursor cursor3 = class3.Search(filter, false);
+                filter.WhereClause = idfield + " = '" + QuoteValue(sitobj.WellID) + "'";
+                IFeatureClass sourceclass = featureworkspace.OpenFeatureClass("HObO" + datasource + "Sites");
+                IFeatureCursor cursor3 = sourceclass.Search(filter, false);
                 feature = cursor3.NextFeature();
-                string str3 = "";
+                string sourcetext = "";
                 for (int i = 0; i < feature.Fields.FieldCount; i++)
                 {
-                    string str4 = str3;
-                    str3 = str4 + feature.Fields.get_Field(i).Name + "\n" + feature.get_Value(i).ToString() + "\n";
+                    sourcetext = sourcetext + feature.Fields.get_Field(i).Name + "\n" + feature.get_Value(i).ToString() + "\n";
                 }
-                return str3;
+                return sourcetext;
             }
             catch (Exception exception)
             {
@@ -2560,13 +2549,13 @@ namespace HObO
             IGeographicCoordinateSystem system = ((ISpatialReferenceFactory) environment).CreateGeographicCoordinateSystem(4269);
             ISpatialReference reference = system;
             reference.SetDomain(-360.0, 360.0, 0.0, 180.0);
-            IGeometryDefEdit edit3 = new GeometryDef();
-            edit3.GeometryType = esriGeometryType.esriGeometryPoint;
-            edit3.GridCount = 1;
-            edit3.HasM = false;
-            edit3.HasZ = false;
-            edit3.set_GridSize(0, 1000.0);
-            edit3.SpatialReference = reference;
+            IGeometryDefEdit geometrydef = new GeometryDef();
+            geometrydef.GeometryType = esriGeometryType.esriGeometryPoint;
+            geometrydef.GridCount = 1;
+            geometrydef.HasM = false;
+            geometrydef.HasZ = false;
+            geometrydef.set_GridSize(0, 1000.0);
+            geometrydef.SpatialReference = reference;
             edit = new FieldClass();
             edit.Name = "OID";
             edit.Type = esriFieldType.esriFieldTypeOID;
@@ -2574,7 +2563,7 @@ namespace HObO
             edit = new FieldClass();
             edit.Name = "Shape";
             edit.Type = esriFieldType.esriFieldTypeGeometry;
-            edit.GeometryDef = edit3;
+            edit.GeometryDef = geometrydef;
             edit2.AddField(edit);
             edit = new FieldClass();
             edit.Name = "Agency";
@@ -2994,13 +2983,13 @@ namespace HObO
             IGeographicCoordinateSystem system = ((ISpatialReferenceFactory) environment).CreateGeographicCoordinateSystem(4269);
             ISpatialReference reference = system;
             reference.SetDomain(-360.0, 360.0, 0.0, 180.0);
-            IGeometryDefEdit edit3 = new GeometryDef();
-            edit3.GeometryType = esriGeometryType.esriGeometryPolygon;
-            edit3.GridCount = 1;
-            edit3.HasM = false;
-            edit3.HasZ = false;
-            edit3.set_GridSize(0, 1000.0);
-            edit3.SpatialReference = reference;
+            IGeometryDefEdit geometrydef = new GeometryDef();
+            geometrydef.GeometryType = esriGeometryType.esriGeometryPolygon;
+            geometrydef.GridCount = 1;
+            geometrydef.HasM = false;
+            geometrydef.HasZ = false;
+            geometrydef.set_GridSize(0, 1000.0);
+            geometrydef.SpatialReference = reference;
             edit = new FieldClass();
             edit.Name = "OID";
             edit.Type = esriFieldType.esriFieldTypeOID;
@@ -3008,7 +2997,7 @@ namespace HObO
             edit = new FieldClass();
             edit.Name = "Shape";
             edit.Type = esriFieldType.esriFieldTypeGeometry;
-            edit.GeometryDef = edit3;
+            edit.GeometryDef = geometrydef;
             edit2.AddField(edit);
             return edit2;
         }
@@ -3224,13 +3213,13 @@ namespace HObO
             IGeographicCoordinateSystem system = ((ISpatialReferenceFactory) environment).CreateGeographicCoordinateSystem(4269);
             ISpatialReference reference = system;
             reference.SetDomain(-360.0, 360.0, 0.0, 180.0);
-            IGeometryDefEdit edit3 = new GeometryDef();
-            edit3.GeometryType = esriGeometryType.esriGeometryPoint;
-            edit3.GridCount = 1;
-            edit3.HasM = false;
-            edit3.HasZ = false;
-            edit3.set_GridSize(0, 1000.0);
-            edit3.SpatialReference = reference;
+            IGeometryDefEdit geometrydef = new GeometryDef();
+            geometrydef.GeometryType = esriGeometryType.esriGeometryPoint;
+            geometrydef.GridCount = 1;
+            geometrydef.HasM = false;
+            geometrydef.HasZ = false;
+            geometrydef.set_GridSize(0, 1000.0);
+            geometrydef.SpatialReference = reference;
             edit = new FieldClass();
             edit.Name = "OID";
             edit.Type = esriFieldType.esriFieldTypeOID;
@@ -3238,7 +3227,7 @@ namespace HObO
             edit = new FieldClass();
             edit.Name = "Shape";
             edit.Type = esriFieldType.esriFieldTypeGeometry;
-            edit.GeometryDef = edit3;
+            edit.GeometryDef = geometrydef;
             edit2.AddField(edit);
             edit = new FieldClass();
             edit.Name = "WellID";
