@@ -579,7 +579,6 @@ namespace HObO
                     IWorkspaceFactory factory = new AccessWorkspaceFactory();
                     IWorkspace workspace = factory.OpenFromFile(dbfilename, 0);
                     IFeatureWorkspace featureworkspace = (IFeatureWorkspace) workspace;
-                    IWorkspaceEdit edit = (IWorkspaceEdit) workspace;
                     IFeatureClass featureclass = featureworkspace.OpenFeatureClass("HObOWells");
                     IQueryFilter filter = new QueryFilter();
                     filter.WhereClause = "WellID = '" + QuoteValue(wellid) + "'";

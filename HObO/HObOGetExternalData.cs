@@ -320,14 +320,14 @@ namespace HObO
 				thetable1 = thefws.OpenTable("HObOImportDef");
 				tmpcur = thetable1.Search(null, false);
 				hoborow = tmpcur.NextRow();
-				string str;
+				string flagid;
 				while(hoborow != null)
 				{
-					str = hoborow.get_Value(hoborow.Fields.FindField("FlagID")).ToString();
+					flagid = hoborow.get_Value(hoborow.Fields.FindField("FlagID")).ToString();
 					// A definition whose source has no lookup row is left out.
-					if ((str.Length>0) && (thedict[str] != null))
+					if ((flagid.Length>0) && (thedict[flagid] != null))
 					{
-						cbobx.Items.Add(thedict[str]);
+						cbobx.Items.Add(thedict[flagid]);
 					}
 					hoborow = tmpcur.NextRow();
 				}
@@ -526,12 +526,12 @@ namespace HObO
             string siteval;
             string wluidval;
             IFeatureCursor newportfc;
-            IRow createdtable;
+            IRow createdrow;
             IFeature in1;
-            ICursor oldtable;
-            IRow oldcur;
-            ICursor tmpfeat;
-            IRow tmpflds;
+            ICursor oldcursor;
+            IRow oldrow;
+            ICursor tmpcursor;
+            IRow tmprow;
             int rowcount;
             IRow newrow;
 
@@ -600,34 +600,34 @@ namespace HObO
                         //Do the add here
                         thefilter = new QueryFilterClass();
                         thefilter.WhereClause = "UID = '" + quotesql(wluidval) + "'";
-                        oldtable = newtable.Search(thefilter, false);
-                        oldcur = oldtable.NextRow();
-                        if (oldcur == null)
+                        oldcursor = newtable.Search(thefilter, false);
+                        oldrow = oldcursor.NextRow();
+                        if (oldrow == null)
                         {
-                            createdtable = newtable.CreateRow();
+                            createdrow = newtable.CreateRow();
                                 //at this point copy the row
-                            if (copywlrow(newrow, createdtable, wluidval, importkey))
+                            if (copywlrow(newrow, createdrow, wluidval, importkey))
                             {
-                                createdtable.Store();
+                                createdrow.Store();
                                     //build on the info one here
-                                tmpfeat = siteinfotable.Search(thefilter, false);
-                                tmpflds = tmpfeat.NextRow();
-                                if (tmpflds == null)
+                                tmpcursor = siteinfotable.Search(thefilter, false);
+                                tmprow = tmpcursor.NextRow();
+                                if (tmprow == null)
                                 {
-                                    tmpflds = siteinfotable.CreateRow();
+                                    tmprow = siteinfotable.CreateRow();
                                         //copy hobowl fields, import file fields
                                     copynewwls(currentdb,
-                                        createdtable,
-                                        tmpflds,
+                                        createdrow,
+                                        tmprow,
                                         importrow);
                                 }
-                                tmpfeat = null;
-                                tmpflds = null;
+                                tmpcursor = null;
+                                tmprow = null;
                             }
-                            createdtable = null;
+                            createdrow = null;
                         }
-                        oldtable = null;
-                        oldcur = null;                       
+                        oldcursor = null;
+                        oldrow = null;                       
                         in1 = newportfc.NextFeature();
                         GC.Collect();
                     }
@@ -697,11 +697,11 @@ namespace HObO
 			IFeature in1;
 			string sflag;
 			string wluidval;
-			IRow createdtable;
-			ICursor oldtable;
-			IRow oldcur;
-			ICursor tmpfeat;
-			IRow tmpflds;
+			IRow createdrow;
+			ICursor oldcursor;
+			IRow oldrow;
+			ICursor tmpcursor;
+			IRow tmprow;
 
 			try
 			{
@@ -848,35 +848,35 @@ namespace HObO
                             // This filter on UID is reused below to search HObOWL, so both tables
                             // must key readings by the same UID string.
                             thefilter.WhereClause = "UID = '" + quotesql(wluidval) + "'";
-                            oldtable = newtable.Search(thefilter, false);
-                            oldcur = oldtable.NextRow();
+                            oldcursor = newtable.Search(thefilter, false);
+                            oldrow = oldcursor.NextRow();
                             switch (impType)
                             {
                                 case HObOImportType.Add: //Add
                                 case HObOImportType.Change:
                                     // Add and Change insert only readings whose UID is not yet in
                                     // this source's table. Existing readings are left as they are.
-                                    if (oldcur == null)
+                                    if (oldrow == null)
                                     {
-                                        createdtable = newtable.CreateRow();
+                                        createdrow = newtable.CreateRow();
                                         //at this point copy the row
-                                        if (copywlrow(newrow, createdtable, wluidval, importkey))
+                                        if (copywlrow(newrow, createdrow, wluidval, importkey))
                                         {
-                                            createdtable.Store();
+                                            createdrow.Store();
                                             //build on the info one here
-                                            tmpfeat = siteinfotable.Search(thefilter, false);
-                                            tmpflds = tmpfeat.NextRow();
-                                            if (tmpflds == null)
+                                            tmpcursor = siteinfotable.Search(thefilter, false);
+                                            tmprow = tmpcursor.NextRow();
+                                            if (tmprow == null)
                                             {
-                                                tmpflds = siteinfotable.CreateRow();
+                                                tmprow = siteinfotable.CreateRow();
                                                 //copy hobowl fields, import file fields
                                                 if (copynewwls(currentdb,
-                                                    createdtable,
-                                                    tmpflds,
+                                                    createdrow,
+                                                    tmprow,
                                                     importrow))
 												{
-													hlog.AddWL(tmpflds.get_Value(tmpflds.Fields.FindField("UID")).ToString());
-													tmpflds.Store();
+													hlog.AddWL(tmprow.get_Value(tmprow.Fields.FindField("UID")).ToString());
+													tmprow.Store();
 													// The reading's comment is kept under its UID, as a site's is under its well ID.
 													if (commfield.Trim().Length > 0)
 													{
@@ -884,52 +884,52 @@ namespace HObO
 													}
 												}
                                             }
-                                            tmpfeat = null;
-											tmpflds = null;
+                                            tmpcursor = null;
+											tmprow = null;
                                         }
-                                        createdtable = null;
+                                        createdrow = null;
 								
                                     }
-                                    oldtable = null;
-                                    oldcur = null;
+                                    oldcursor = null;
+                                    oldrow = null;
                                     break;
                                 // Replace changes only readings already in HObOWL, filtered by the
                                 // well's flag according to updatetype. New readings in the file
                                 // are ignored in this mode.
                                 case HObOImportType.Update: //Replace
-                                    tmpfeat = siteinfotable.Search(thefilter, false);
-                                    tmpflds = tmpfeat.NextRow();
-                                    if (tmpflds != null)
+                                    tmpcursor = siteinfotable.Search(thefilter, false);
+                                    tmprow = tmpcursor.NextRow();
+                                    if (tmprow != null)
                                     {
                                         switch (updatetype)
                                         {
                                             case HObOUpdateType.All:
-                                                if(updatewls(currentdb, newrow, tmpflds, importrow, hlog))
+                                                if(updatewls(currentdb, newrow, tmprow, importrow, hlog))
 												{
-													tmpflds.Store();
+													tmprow.Store();
 												}
                                                 break;
                                             case HObOUpdateType.OnlyFlagged:
                                                 if (sflag == updateflag)
                                                 {
-                                                    if(updatewls(currentdb, newrow, tmpflds, importrow, hlog))
+                                                    if(updatewls(currentdb, newrow, tmprow, importrow, hlog))
 													{
-														tmpflds.Store();
+														tmprow.Store();
 													}
                                                 }
                                                 break;
                                             case HObOUpdateType.AllButFlagged:
                                                 if (sflag != updateflag)
                                                 {
-                                                    if(updatewls(currentdb, newrow, tmpflds, importrow, hlog))
+                                                    if(updatewls(currentdb, newrow, tmprow, importrow, hlog))
 													{
-														tmpflds.Store();
+														tmprow.Store();
 													}
                                                 }
                                                 break;
                                         }
-                                        tmpfeat = null;
-										tmpflds = null;
+                                        tmpcursor = null;
+										tmprow = null;
                                     }
                                     break;
                             }
@@ -2966,19 +2966,19 @@ namespace HObO
 		private IGeometryCollection getallgeoms(IFeatureClass fc)
 		{
 			IGeometryCollection tmpcoll;
-			IFeatureCursor theenum;
+			IFeatureCursor fcur;
 			IFeature infeat;
-			object thenull;
+			object missing;
 
 			tmpcoll = new GeometryBagClass();
-			theenum = fc.Search(null, false);
-			infeat = theenum.NextFeature();
-			thenull = System.Type.Missing;
+			fcur = fc.Search(null, false);
+			infeat = fcur.NextFeature();
+			missing = System.Type.Missing;
 			while (infeat != null)
 			{ 
 				//add geoms to the collection
-				tmpcoll.AddGeometry(infeat.ShapeCopy,ref thenull, ref thenull);
-				infeat = theenum.NextFeature();
+				tmpcoll.AddGeometry(infeat.ShapeCopy,ref missing, ref missing);
+				infeat = fcur.NextFeature();
 			}
 			return(tmpcoll);
 		}

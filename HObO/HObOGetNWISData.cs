@@ -184,8 +184,8 @@ namespace HObO
 				// Get a reference to the raw response stream  
 				Stream data = client.OpenRead(getWlWebSite(siteid));
 				string dtstring;
-				using (StreamReader powerslines2 = new StreamReader(data))
-					dtstring = powerslines2.ReadToEnd();
+				using (StreamReader reader = new StreamReader(data))
+					dtstring = reader.ReadToEnd();
 				// The response is split only on line feeds, so each line is handed on with any
 				// trailing carriage return still attached.
 				string[]pline = (dtstring).Split('\n');

@@ -278,8 +278,8 @@ namespace HObO {
             try {
                 lut = mklutdict(dbfilename, "HObOObservationDef");
                 cbolist.Items.Clear();
-                foreach (DictionaryEntry where in lut)
-                    cbolist.Items.Add(where.Value);
+                foreach (DictionaryEntry entry in lut)
+                    cbolist.Items.Add(entry.Value);
                 cbolist.SelectedIndex = -1;
                 return true;
             } catch (System.Exception e) {
@@ -464,7 +464,7 @@ namespace HObO {
                         ITable wl;
                         // This gives one row per WellID with the statistics over the selected
                         // levels.
-                        wl = gp.Dissolve((ITable)wssel as ITable, true, "WellID", fields, finalwell);
+                        wl = gp.Dissolve((ITable)wssel, true, "WellID", fields, finalwell);
                         IFieldEdit fld;
                         fld = new FieldClass();
                         fld.Name = "ObsName";
@@ -556,12 +556,12 @@ namespace HObO {
                 arr = flds.Split(',');
                 System.IO.FileInfo fi;
                 fi = new System.IO.FileInfo(outfile);
-                bool newfileFlag;
+                bool fileexists;
                 // True means the file already exists, so the header is skipped and rows are
                 // appended.
-                newfileFlag = fi.Exists;
+                fileexists = fi.Exists;
                 sw = new System.IO.StreamWriter(outfile, true);
-                if (!newfileFlag) {
+                if (!fileexists) {
                     sw.WriteLine(flds);
                 }
                 ICursor cursor;

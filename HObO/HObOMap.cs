@@ -136,12 +136,12 @@ namespace HObO
                 // Wells stay selectable so single observation points can be picked on the map.
                 pFeatureLayer.Selectable = true;
                 //renderer point
-                IGeoFeatureLayer pGStdAreaFeatureLayer;
-                pGStdAreaFeatureLayer = (IGeoFeatureLayer)pFeatureLayer;
+                IGeoFeatureLayer pGFeatureLayer;
+                pGFeatureLayer = (IGeoFeatureLayer)pFeatureLayer;
                 // mkWellRender reopens the same database file to read the lookup table; if that
                 // fails it returns null, which is then assigned as the renderer without a check.
                 IFeatureRenderer pWellRenderer = mkWellRender(dbfilename);
-                pGStdAreaFeatureLayer.Renderer = pWellRenderer;
+                pGFeatureLayer.Renderer = pWellRenderer;
                 return pFeatureLayer;
             }
             catch (Exception e)

@@ -394,7 +394,6 @@ namespace HObO
 		{
 			try
 			{
-				HObOImportType it;
 				HObOGetExternalData othervars = new HObOGetExternalData();
 				IWorkspaceFactory workspaceFactory = new AccessWorkspaceFactoryClass();
 				IWorkspace theWorkspace = workspaceFactory.OpenFromFile(currentdb, 0);
