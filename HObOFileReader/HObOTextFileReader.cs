@@ -255,7 +255,7 @@ namespace HObOFileReader
             {
                 try
                 {
-                    double i = Convert.ToDouble(testval);
+                    Convert.ToDouble(testval);
                     aFT.FieldType = FieldType.Double;
                     return aFT;
                 }
@@ -265,14 +265,14 @@ namespace HObOFileReader
             {
                 // Whole numbers beyond the Int32 range fail here and fall through to the date
                 // test, then String.
-                int i = Convert.ToInt32(testval);
+                Convert.ToInt32(testval);
                 aFT.FieldType = FieldType.Int;
                 return aFT;
             }
             catch (Exception) { }
             try
             {
-                DateTime i = Convert.ToDateTime(testval);
+                Convert.ToDateTime(testval);
                 aFT.FieldType = FieldType.Date;
                 return aFT;
             }
